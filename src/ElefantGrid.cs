@@ -1,0 +1,4 @@
+using EduUtils.GameUtil;
+using UnityEngine;
+
+public class ElefantGrid : GridRepGenereic<ElefantCell,ElefantCellArray> { }
