@@ -19,7 +19,7 @@ public class AnimalSelector : MonoBehaviour
     /// </summary>
     private void ButtonClickEvent(GameObject target, EduUtils.Events.MouseEventType type)
     {
-        if (type == EduUtils.Events.MouseEventType.MOUSE_CLICK)
+        if (type == EduUtils.Events.MouseEventType.CLICK)
         {
             int index = System.Array.IndexOf(Buttons,target.transform);
             if(selectedDone!= null)

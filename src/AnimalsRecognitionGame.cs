@@ -174,7 +174,7 @@ public class AnimalsRecognitionGame : MainGameScript
 
     void DoAnimalClick(ObjectSequence target, EduUtils.Events.MouseEventType type)
     {
-        if (type == MouseEventType.MOUSE_CLICKED && canClick)
+        if (type == MouseEventType.CLICK && canClick)
         {
             // The clicked board position is compared with where the right animal was placed.
             int bth = System.Array.IndexOf(AnimalsSequence, target);

@@ -78,7 +78,7 @@ public class ArrowGame : MainGameScript
 
 	void doWordClick(GameObject target,MouseEventType type)
 	{
-		if(type == MouseEventType.OnPress && canClick)
+		if(type == MouseEventType.DOWN && canClick)
 		{
 			// Words sit two levels under their board slot, and the slot's current child index is
 			// the word's category.

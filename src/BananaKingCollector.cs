@@ -139,7 +139,7 @@ public class BananaKingCollector :MainGameScript {
 	void DoCheck(ObjectSequence target, MouseEventType type)
 	{
 		// Clearing canClick blocks further picks until the animation sequence reopens them.
-		if (type == MouseEventType.Click && canClick) {
+		if (type == MouseEventType.CLICK && canClick) {
 			targetIndex = System.Array.IndexOf (TreeSentenceSequence, target);
 			sManager.Play (ClickFXClip);
 			canClick = false;

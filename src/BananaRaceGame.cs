@@ -1,17 +1,13 @@
 using System.Collections.Generic;
 using EduUtils.Visual.FadeScreen;
 using EduUtils.Common;
-using Common.Text;
-using EduUtils.Bundle;
 using EduUtils.Sound;
 using DG.Tweening;
 using EduUtils.Events;
 using EduUtils.GameUtil;
-using EduUtils.GameUtil.GameSceneHelper;
 using EduUtils.Interface;
 using EduUtils.Visual;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Flag race: a word is spoken, and the player steers to collect the rising flags that show it.
@@ -89,7 +85,7 @@ public class BananaRaceGame : MainGameScript
 
 		}
 
-		if (keyboardEventType == KeyboardEventType.RELEASE)
+		if (keyboardEventType == KeyboardEventType.UP)
 		{
 			tarzan.setCurrentChildIndex(0);
 		}

@@ -193,7 +193,7 @@ public class BridgeWordsManager : MainGameScript {
 	}
 
 	void doBoardClick(GameObject target, MouseEventType type){
-		if(type == MouseEventType.CLICKED && canClick){
+		if(type == MouseEventType.CLICK && canClick){
 			
 			if(wordClickBad.Contains(target))
 				return;

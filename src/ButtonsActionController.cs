@@ -27,7 +27,7 @@ public class ButtonsActionController : MonoBehaviour
 
     void ClickButtonEvent(GameObject target, EduUtils.Events.MouseEventType type)
     {
-        if (type == MouseEventType.MOUSE_CLICKED)
+        if (type == MouseEventType.CLICK)
         {
             // The sequence switches to child 1 on every click, even when the doors are already
             // open.

@@ -42,7 +42,7 @@ public class CannonController : MonoBehaviour
     {
         // Parent is null only while the nut is in flight, so clicking it reloads a fired nut but
         // not one still sitting in the cannon.
-        if(type == MouseEventType.MOUSE_CLICKED && this.canReload && this.Nut.parent == null)
+        if(type == MouseEventType.CLICK && this.canReload && this.Nut.parent == null)
         {
             ReloadCurrentLevel ();
         }

@@ -49,7 +49,7 @@ public class CharacterSelectorContent : MonoBehaviour
 
 	void doCharClick(GameObject target,MouseEventType type)
 	{
-		if (type == MouseEventType.OnPress && canClick) 
+		if (type == MouseEventType.DOWN && canClick) 
 		{
 			canClick = false;
 			selectedCharacter = System.Array.IndexOf (buttons, target);

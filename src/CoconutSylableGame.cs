@@ -4,7 +4,6 @@ using EduUtils.Visual;
 using EduUtils.Sound;
 using EduUtils.GameUtil;
 using EduUtils.Events;
-using EduUtils.Game;
 using EduUtils.Common;
 using DG.Tweening;
 
@@ -310,7 +309,7 @@ public class CoconutSylableGame : EduUtils.Interface.MainGameScript
 	
 	private void doNutClick(Coconut target, MouseEventType type)
 	{
-		if(type == MouseEventType.MOUSE_UP && canClick)
+		if(type == MouseEventType.UP && canClick)
 		{
 			if (goodClickNuts.Contains(target))
 			{

@@ -117,7 +117,7 @@ public class DialogGame : MainGameScript
 
     void SentenceClickEvent (ObjectSequence target, MouseEventType type)
     {
-        if (type == MouseEventType.MOUSE_CLICKED && canClick) 
+        if (type == MouseEventType.CLICK && canClick) 
         {
             targetIndex = System.Array.IndexOf (this.TarzanSentences, target);
             ObjectSequence targetOS = TarzanSentences [targetIndex].GetCurrentSavedComponent<ObjectSequence> ();

@@ -94,7 +94,7 @@ public class ElefantController : MainGameScript {
 
     private void CellClick(GameObject target,EduUtils.Events.MouseEventType type)
     {
-        if (type == EduUtils.Events.MouseEventType.MOUSE_CLICK && canClick)
+        if (type == EduUtils.Events.MouseEventType.CLICK && canClick)
         {
             ElefantCell touchedCell = target.GetComponent<ElefantCell>();
             // Obstacles can never be entered; the click is ignored before any neighbour check.

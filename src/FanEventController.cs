@@ -19,7 +19,7 @@ public class FanEventController : MonoBehaviour
 
     void FanClickEvent(GameObject target, EduUtils.Events.MouseEventType type)
     {
-        if (type == MouseEventType.MOUSE_CLICKED)
+        if (type == MouseEventType.CLICK)
         {
             DOTweenAnimation rotator = target.GetComponentInChildren<DOTweenAnimation>();
             fanClickCount++;

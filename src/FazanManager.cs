@@ -202,7 +202,7 @@ public class FazanManager : MainGameScript
 
 	void doWordClick(GameObject target,MouseEventType type)
 	{
-		if (type == MouseEventType.OnPress && canClick) 
+		if (type == MouseEventType.DOWN && canClick) 
 		{
 			if (badClickWords.Contains (target)) 
 			{

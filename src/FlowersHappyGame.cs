@@ -203,7 +203,7 @@ public class FlowersHappyGame : MainGameScript
 
     private void DoCheck(GameObject target, EduUtils.Events.MouseEventType type)
     {
-        if (type == EduUtils.Events.MouseEventType.MOUSE_CLICK && canClick)
+        if (type == EduUtils.Events.MouseEventType.CLICK && canClick)
         {
             int clicked = Array.IndexOf(CheckButtons, target);
             idx = clicked;
@@ -260,7 +260,7 @@ public class FlowersHappyGame : MainGameScript
 
     private void DoFlowerClick(ObjectSequence target, EduUtils.Events.MouseEventType type)
     {
-        if (type == EduUtils.Events.MouseEventType.MOUSE_CLICK && canClick)
+        if (type == EduUtils.Events.MouseEventType.CLICK && canClick)
         {
             int clicked = Array.IndexOf(Flowers, target);
             // Input stays locked while the flower's clip plays, then DoOn unlocks it after the

@@ -87,7 +87,7 @@ public class HappyParrotMainScript : MainGameScript
     void RessetMap(GameObject target, EduUtils.Events.MouseEventType type)
     {
         // canClick is cleared once the goal is reached, so a reload cannot break the ending.
-        if(type == MouseEventType.MOUSE_CLICKED && canClick)
+        if(type == MouseEventType.CLICK && canClick)
         {
             sManager.StopAll();
 

@@ -1,15 +1,11 @@
 using EduUtils.Visual.FadeScreen;
 using EduUtils.Common;
-using Common.Text;
-using EduUtils.Bundle;
 using EduUtils.Sound;
 using DG.Tweening;
 using EduUtils.Events;
 using EduUtils.GameUtil;
-using EduUtils.GameUtil.GameSceneHelper;
 using EduUtils.Interface;
 using EduUtils.Visual;
-using Common;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.Events;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using DG.Tweening;
 
 using EduUtils.Interface;
@@ -160,7 +158,7 @@ public class MellalioWordsGame : MainGameScript{
 	}
 
 	void doReloadClick(GameObject target, MouseEventType type){
-		if(type == MouseEventType.CLICKED && canClick){
+		if(type == MouseEventType.CLICK && canClick){
 			// Replay the prompt only when it has finished, so reload clicks don't stack voices.
 			if(!currentSound.isPlaying){
 				currentSound = sManager.Play(questionsFX[goodGroupIndex].questionsFXClips[soundIndex]);
@@ -169,7 +167,7 @@ public class MellalioWordsGame : MainGameScript{
 	}
 
 	void WaterLilyClickEvent(ObjectSequence target, MouseEventType eventType){
-		if(eventType == MouseEventType.CLICKED && canClick){
+		if(eventType == MouseEventType.CLICK && canClick){
 			
 			// A pad already scored or already wrong is ignored, so it never costs a second life or
 			// adds a second point.

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using EduUtils.Visual.FadeScreen;
 using EduUtils.Common;
-using Common.Text;
-using EduUtils.Bundle;
 using EduUtils.Sound;
 using System.Collections;
 using EduUtils.GameUtil;
-using EduUtils.GameUtil.GameSceneHelper;
 using EduUtils.Interface;
 using DG.Tweening;
 using EduUtils.Visual;

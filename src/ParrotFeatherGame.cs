@@ -5,7 +5,6 @@ using EduUtils.Events;
 using DG.Tweening;
 using System.Collections.Generic;
 using EduUtils.Visual;
-using EduUtils.AnimationSystem;
 using EduUtils.GameUtil;
 using EduUtils.Sound;
 
@@ -76,7 +75,7 @@ public class ParrotFeatherGame : MainGameScript
 
     void doSoundClick(GameObject target, MouseEventType type)
     {
-        if (type == MouseEventType.MOUSE_CLICKED && this.canClick) 
+        if (type == MouseEventType.CLICK && this.canClick) 
         {
             // answerSound is set only after a parrot enters, but canClick is false until then too,
             // so a click here cannot find it unset.
@@ -90,7 +89,7 @@ public class ParrotFeatherGame : MainGameScript
 
     void doVariantaClick(ParrotAnswerQuestion target, MouseEventType type)
     {
-        if (type == MouseEventType.MOUSE_CLICKED && this.canClick) 
+        if (type == MouseEventType.CLICK && this.canClick) 
         {
 
             // Within a parrot's shown answer set, child index 0 is the correct answer.

@@ -39,7 +39,7 @@ public class PlayerSelectionScreen : MonoBehaviour
 
 	void doCharClick(GameObject target,MouseEventType type)
 	{
-		if (type == MouseEventType.OnPress && canClick) 
+		if (type == MouseEventType.DOWN && canClick) 
 		{
 			canClick = false;
 			selectedCharacter = Array.IndexOf (buttons, target);

@@ -143,7 +143,7 @@ public class PlayingWithWordsGame : MainGameScript
 
     private void DoPlatformClick(GameObject target, EduUtils.Events.MouseEventType type)
     {
-        if (type == EduUtils.Events.MouseEventType.MouseDown && canClick)
+        if (type == EduUtils.Events.MouseEventType.DOWN && canClick)
         {
             if (badClick.Contains(target))
             {

@@ -62,7 +62,7 @@ public class RockWordsManager : EduUtils.Interface.MainGameScript
 
 	private void doWordClick(GameObject target, MouseEventType type)
 	{
-		if(type == MouseEventType.MOUSE_UP)
+		if(type == MouseEventType.UP)
 		{
 			if(!canClick) return;
 			if(badWordClick.Contains(target)) return;

@@ -5,7 +5,6 @@ using EduUtils.Events;
 using System.Collections.Generic;
 using EduUtils.Visual;
 using EduUtils.Sound;
-using EduUtils.AnimationSystem;
 using EduUtils.Interface;
 
 /// <summary>
@@ -89,7 +88,7 @@ public class SignRecognitionGame : MainGameScript
 
     void DoPlay(GameObject target, MouseEventType type)
     {
-        if(type == MouseEventType.MOUSE_CLICKED && canClick)
+        if(type == MouseEventType.CLICK && canClick)
         {
             if (this.sManager.IsPlaying (this.SongsFX [this.qIndex])) 
             {
@@ -122,7 +121,7 @@ public class SignRecognitionGame : MainGameScript
 
     void DoSignClick(GameObject target, MouseEventType type)
     {
-        if (type == MouseEventType.MOUSE_CLICKED && this.canClick)
+        if (type == MouseEventType.CLICK && this.canClick)
         {
             int targetIndex = System.Array.IndexOf (Signs, target);
             // Clicks are ignored while the sentence is still playing, so it has to finish before

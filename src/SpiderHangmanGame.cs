@@ -160,7 +160,7 @@ public class SpiderHangmanGame : MainGameScript
 
     private void doLetterClick(SpiderLetterBall target, MouseEventType type)
     {
-        if (type == MouseEventType.MouseDown && canClick)
+        if (type == MouseEventType.DOWN && canClick)
         {
             string targetLetter = letterMap[target.letter.CurrentChildIndex];
             // Any letter in the word counts as correct, wherever it appears.

@@ -73,7 +73,7 @@ public class SquirrelPuzzleManager : MainGameScript {
     /// </summary>
     bool canTakeLife = true;
     void doStart(GameObject target, MouseEventType type) {
-        if (type == MouseEventType.MouseDown && canClick)
+        if (type == MouseEventType.DOWN && canClick)
         {
             lineCollider.canPutCollider = false;
 
@@ -140,7 +140,7 @@ public class SquirrelPuzzleManager : MainGameScript {
 
     void doRestart(GameObject target, MouseEventType type) {
 
-        if (type == MouseEventType.MouseDown && canClick) {
+        if (type == MouseEventType.DOWN && canClick) {
             CanDraw();
             levelCharacters = levels.CurrentChild.GetComponent<SquirrelPuzzleLevel>();
             levelCharacters.ResetLevel();

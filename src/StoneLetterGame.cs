@@ -98,7 +98,7 @@ public class StoneLetterGame : MainGameScript
 
 	void StoneClickEvent(ObjectSequence target,MouseEventType type)
 	{
-		if (type == MouseEventType.OnPress && canClick) 
+		if (type == MouseEventType.DOWN && canClick) 
 		{
 			// The first click of a round decides whether the chain starts with a vowel or a
 			// consonant.

@@ -129,7 +129,7 @@ public class TarzanNameGame : MainGameScript {
 	/// <param name="type">Type of mouse event</param>
 	private void answerButtonClick(GameObject target, MouseEventType type)
 	{
-		if(type==MouseEventType.Click)
+		if(type==MouseEventType.CLICK)
 		{//this is what we need for good click
 			if(this.canClick==false)
 				return;//click not allowed
@@ -190,7 +190,7 @@ public class TarzanNameGame : MainGameScript {
 	
 	private void doReplayClick(GameObject target, MouseEventType type)
 	{
-		if(type==MouseEventType.Click)
+		if(type==MouseEventType.CLICK)
 		{
 			// Replay needs the first play to have finished and answers to be open. It closes
 			// answers until the clip ends again.

@@ -137,7 +137,7 @@ public class TarzanRaceGame : MainGameScript{
 
 	//clicked
 	void StoneClick(ObjectSequence target, MouseEventType type){
-		if(type == MouseEventType.CLICKED && canClick){
+		if(type == MouseEventType.CLICK && canClick){
 			Destroy(target.gameObject);//remove the stone
 			sManager.Play(GoodFXClip);
 			spawned--;

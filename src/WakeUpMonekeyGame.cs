@@ -54,7 +54,7 @@ public class WakeUpMonekeyGame : MainGameScript
             die (1);
             return;
         }
-        else if (state == FadeState.WHITE) 
+        else if (state == FadeState.VISIBLE) 
         {
             // The level swap happens while the screen is fully white, hiding the change.
             ShowLevel ();
@@ -68,7 +68,7 @@ public class WakeUpMonekeyGame : MainGameScript
 
     void ReloadLevel(GameObject target, MouseEventType type)
     {
-        if (type == MouseEventType.MOUSE_CLICKED && this.canClick) 
+        if (type == MouseEventType.CLICK && this.canClick) 
         {
             // A fired nut has no parent, so it does not go away with the level; it is looked up by
             // name and removed.

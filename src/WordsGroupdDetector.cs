@@ -4,7 +4,6 @@ using EduUtils.Visual;
 using System;
 using EduUtils.Events;
 using EduUtils.Visual.FadeScreen;
-using UnityEngine.UI;
 using EduUtils.GameUtil;
 using System.Collections.Generic;
 using DG.Tweening;
@@ -240,7 +239,7 @@ public class WordsGroupdDetector : MainGameScript
     }
     void LogClickEvent(ObjectSequence target, MouseEventType type)
     {
-        if (type == MouseEventType.MouseDown && canClick)
+        if (type == MouseEventType.DOWN && canClick)
         {
             // Repeated clicks on an already wrong log are ignored.
             if (BadClicks.Contains(target))
