@@ -38,11 +38,6 @@ namespace EduUtils.GameUtil
 				return blocks.Count == 0 ? -1 : blocks[blocks.Count - 1];
 			}
 
-			public bool isAllowed(int number)
-			{
-				return !blocks.Contains(number);
-			}
-
 			/// <summary>
 			/// The numbers of the range that may still be drawn.
 			/// </summary>
@@ -51,7 +46,7 @@ namespace EduUtils.GameUtil
 				List<int> left = new List<int>();
 				for (int i = min; i <= max; i++)
 				{
-					if (isAllowed(i))
+					if (!blocks.Contains(i))
 					{
 						left.Add(i);
 					}

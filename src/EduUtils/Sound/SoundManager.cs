@@ -51,12 +51,7 @@ namespace EduUtils.Sound
 			return layer;
 		}
 
-		public SoundClip addSound(AudioClip clip)
-		{
-			return addSound(clip, soundType.SFX);
-		}
-
-		public SoundClip addSound(AudioClip clip, string layerName)
+		public SoundClip addSound(AudioClip clip, string layerName = "SFX")
 		{
 			return addSound(clip, getLayerByName(layerName));
 		}
@@ -146,6 +141,20 @@ namespace EduUtils.Sound
 					sound.complete();
 				}
 			}
+		}
+	}
+
+	/// <summary>
+	/// A named group of sounds that share a volume.
+	/// </summary>
+	public class SoundLayer
+	{
+		public string name;
+		public float volume = 1f;
+
+		public SoundLayer(string name)
+		{
+			this.name = name;
 		}
 	}
 }

@@ -1,0 +1,22 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class QuizGamesTests
+{
+	[Fact]
+	public void AnimalsRecognitionGame_WrongAnimalCostsALifeThenRightOnesWin()
+	{
+		var game = Play.Load<AnimalsRecognitionGame>(Scenes.AnimalsRecognitionGame);
+		int Right() => System.Array.FindIndex(game.AnimalsSequence, a => a.CurrentChildIndex == game.SentenceSequence.CurrentChildIndex);
+		Assert.True(Play.Until(() => game.canClick));
+		Play.Click("Animal_" + (Right() + 1) % 3);
+		Assert.True(Play.Until(() => game.lifeHud.lifes == 2));
+		while (!game.isOver)
+		{
+			Assert.True(Play.Until(() => game.canClick || game.isOver));
+			if (!game.isOver) Play.Click("Animal_" + Right());
+		}
+		Assert.True(game.won);
+	}
+}
