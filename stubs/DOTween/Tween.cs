@@ -35,6 +35,7 @@ namespace DG.Tweening
         internal bool killed, paused, started;
         float waited, position;                   // delay waited; time into the current loop
         int done;                                 // loops completed
+        const float Slack = 1e-4f;                // frame sums that fall short of a time by rounding still reach it
 
         internal Tween(UnityEngine.Object target, float duration)
         {
@@ -81,15 +82,15 @@ namespace DG.Tweening
             if (waited < delay)
             {
                 waited += dt;
-                if (waited < delay) return;
-                dt = waited - delay;
+                if (waited < delay - Slack) return;
+                dt = Math.Max(0, waited - delay);
             }
             Start();
             position += dt;
             while (!killed && !paused)
             {
-                if (position < duration) { Set(Eval(position / duration)); return; }
-                position = duration > 0 ? position - duration : 0;
+                if (position < duration - Slack) { Set(Eval(position / duration)); return; }
+                position = Math.Max(0, position - duration);
                 Set(1);
                 done++;
                 onStepComplete?.Invoke();
