@@ -29,7 +29,7 @@ public static partial class Scenes
 		return game;
 	}
 
-	/// <summary>A sequence of two word sets, nine words each; answer stones' words carry colliders.</summary>
+	/// <summary>A sequence of two word sets, nine words each, faded out until shown; answer stones' words carry colliders.</summary>
 	static ObjectSequence FazanWords(string name, Transform parent, float x, bool answers)
 	{
 		var sets = Add<ObjectSequence>(name, parent, x, parent == null ? -2 : 0);
@@ -39,6 +39,7 @@ public static partial class Scenes
 			for (int w = 0; w < 9; w++)
 			{
 				var word = Obj(answers ? new[] { "0_question", "1_right", "2_wrong" }[w % 3] : name + "_" + w, set.transform);
+				word.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
 				if (answers) word.AddComponent<BoxCollider2D>();
 			}
 		}
