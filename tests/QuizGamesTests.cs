@@ -19,4 +19,20 @@ public class QuizGamesTests
 		}
 		Assert.True(game.won);
 	}
+
+	[Fact]
+	public void BananaKingCollector_BadTreeCostsALifeThenGoodTreesWin()
+	{
+		var game = Play.Load<BananaKingCollector>(Scenes.BananaKingCollector);
+		int Good() => System.Array.FindIndex(game.TreeSentenceSequence, t => t.CurrentChildIndex < 10);
+		Assert.True(Play.Until(() => game.canClick));
+		Play.Click("Tree_" + (Good() + 1) % 3);
+		Assert.True(Play.Until(() => game.lifeHud.lifes == 2));
+		while (!game.isOver)
+		{
+			Assert.True(Play.Until(() => game.canClick || game.isOver));
+			if (!game.isOver) Play.Click("Tree_" + Good());
+		}
+		Assert.True(game.won);
+	}
 }

@@ -95,7 +95,7 @@ namespace UnityEngine
 			if (obj is GameObject g)
 			{
 				foreach (Transform child in g.transform) DestroyNow(child.gameObject);
-				foreach (var c in g.components) DestroyNow(c);
+				foreach (var c in g.components.ToList()) DestroyNow(c);
 				g.transform.Detach();
 				objects.Remove(g);
 			}
