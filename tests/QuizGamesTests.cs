@@ -35,4 +35,21 @@ public class QuizGamesTests
 		}
 		Assert.True(game.won);
 	}
+
+	[Fact]
+	public void DialogGame_WrongReplyCostsOneLifeOnceThenRightRepliesWin()
+	{
+		var game = Play.Load<DialogGame>(Scenes.DialogGame);
+		string Reply(bool wrong) => System.Array.Find(game.TarzanSentences, b => (b.GetCurrentSavedComponent<EduUtils.Visual.ObjectSequence>().CurrentChildIndex == 2) == wrong).name;
+		Assert.True(Play.Until(() => game.canClick));
+		Play.Click(Reply(true));
+		Play.Click(Reply(true));
+		Assert.Equal(2, GameObject.Find("Lives").GetComponent<EduUtils.Visual.LifeHUD>().lifes);
+		while (!game.isOver)
+		{
+			Assert.True(Play.Until(() => game.canClick || game.isOver));
+			if (!game.isOver) Play.Click(Reply(false));
+		}
+		Assert.True(game.won);
+	}
 }
