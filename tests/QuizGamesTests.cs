@@ -52,4 +52,25 @@ public class QuizGamesTests
 		}
 		Assert.True(game.won);
 	}
+
+	[Fact]
+	public void FlowersHappyGame_WrongCheckCostsALifeThenWateringTheRightFlowersWins()
+	{
+		var game = Play.Load<FlowersHappyGame>(Scenes.FlowersHappyGame);
+		var field = typeof(FlowersHappyGame).GetField("flowerGoodPosIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		int Good() => (int)field.GetValue(game);
+		Host.Step(2);
+		Play.Click("Check_" + (Good() + 1) % 3);
+		Assert.Equal(2, game.lifeHUD.lifes);
+		while (!game.isOver)
+		{
+			Assert.True(Play.Until(() => game.canClick || game.isOver));
+			if (game.isOver) break;
+			int good = Good();
+			Play.Click("Check_" + good);
+			Assert.True(Play.Until(() => GameObject.Find("Drop(Clone)") != null));
+			Host.Touch(GameObject.Find("Drop(Clone)"), GameObject.Find("Flower_" + good));
+		}
+		Assert.True(game.won);
+	}
 }
