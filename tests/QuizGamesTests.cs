@@ -73,4 +73,26 @@ public class QuizGamesTests
 		}
 		Assert.True(game.won);
 	}
+
+	[Fact]
+	public void SignRecognitionGame_WrongSignCostsALifeThenTheHeardSignsWin()
+	{
+		var game = Play.Load<SignRecognitionGame>(Scenes.SignRecognitionGame);
+		string heard = null;
+		string Sign(bool right) => System.Array.Find(game.Signs, s => (s.GetComponent<SignIndex>().sign == heard) == right).name;
+		while (!game.isOver)
+		{
+			// The sentence clips are renamed to their sign, so the playing one tells the answer.
+			Assert.True(Play.Until(() => (heard = Object.FindObjectsOfType<AudioSource>().FirstOrDefault(a => a.isPlaying && a.clip.name.Length == 1)?.clip.name) != null));
+			Assert.True(Play.Until(() => game.canClick && !Object.FindObjectsOfType<AudioSource>().Any(a => a.isPlaying)));
+			if (game.lifeHud.lifes == 3)
+			{
+				Play.Click(Sign(false));
+				Assert.True(Play.Until(() => game.canClick) && game.lifeHud.lifes == 2);
+			}
+			Play.Click(Sign(true));
+			Play.Until(() => game.isOver, 2.5f);
+		}
+		Assert.True(game.won);
+	}
 }
