@@ -95,4 +95,25 @@ public class QuizGamesTests
 		}
 		Assert.True(game.won);
 	}
+
+	[Fact]
+	public void TarzanNameGame_ClickDuringTheStatementIsIgnoredAWrongAnswerCostsALifeThenRightAnswersWin()
+	{
+		var game = Play.Load<TarzanNameGame>(Scenes.TarzanNameGame);
+		AudioSource Statement() => Object.FindObjectsOfType<AudioSource>().FirstOrDefault(a => a.isPlaying && a.clip.name.StartsWith("Statement_"));
+		while (!game.isOver)
+		{
+			AudioSource heard = null;
+			Assert.True(Play.Until(() => (heard = Statement()) != null || game.isOver));
+			if (game.isOver) break;
+			bool isTrue = int.Parse(heard.clip.name.Substring(10)) < 8;
+			Play.Click("True");
+			Assert.True(Play.Until(() => Statement() == null));
+			Host.Step(0.1f);
+			bool mistake = game.lifeHUD.lifes == 3;
+			Play.Click(isTrue != mistake ? "True" : "False");
+		}
+		Assert.Equal(2, game.lifeHUD.lifes);
+		Assert.True(game.won);
+	}
 }
