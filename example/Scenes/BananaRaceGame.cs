@@ -36,7 +36,7 @@ public static partial class Scenes
 		game.poofFX = Prefab("Poof").AddComponent<ParticleSystemCleaner>();
 
 		game.toAsk = 5;
-		game.maxFlagsPerRound = 5;
+		game.maxFlagsPerRound = 4;
 		game.spawnDelay = 1;
 		game.moveDuration = 6;
 		return game;
