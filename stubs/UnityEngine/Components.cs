@@ -67,7 +67,7 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		readonly List<Vector3> points = new List<Vector3>();
+		List<Vector3> points = new List<Vector3>();
 
 		public int positionCount
 		{
