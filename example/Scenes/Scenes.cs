@@ -1,3 +1,4 @@
+using System.Reflection;
 using EduUtils.Visual;
 using UnityEngine;
 
@@ -70,4 +71,8 @@ public static partial class Scenes
 		}
 		return Obj(name, prefabs);
 	}
+
+	/// <summary>Sets a private serialized field, as the inspector would.</summary>
+	public static void Set(object target, string field, object value) =>
+		target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
 }
