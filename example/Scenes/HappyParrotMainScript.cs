@@ -1,4 +1,3 @@
-using System.Reflection;
 using DG.Tweening;
 using EduUtils.Interface;
 using EduUtils.Visual;
@@ -13,7 +12,6 @@ public static partial class Scenes
 	/// </summary>
 	public static MainGameScript HappyParrotMainScript()
 	{
-		void Field(object o, string name, object v) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, v);
 		GameObject Part(string name, Transform parent, float x, float y, bool trigger = false, string tag = "Untagged")
 		{
 			var g = Obj(name, parent, x, y);
@@ -30,13 +28,13 @@ public static partial class Scenes
 
 		MainCamera();
 		var game = Add<HappyParrotMainScript>("SCRIPT");
-		foreach (var clip in new[] { "bombFX", "boardFX", "starFX", "badFX", "clickFX" }) Field(game, clip, Clip(clip, 0.3f));
+		foreach (var clip in new[] { "bombFX", "boardFX", "starFX", "badFX", "clickFX" }) Set(game, clip, Clip(clip, 0.3f));
 		var cutter = game.gameObject.AddComponent<DragCutController>();
 		var cut = Prefab("Cut");
 		cut.AddComponent<LineRenderer>().positionCount = 2;
 		cut.AddComponent<EdgeCollider2D>().isTrigger = true;
-		Field(cutter, "cut", cut);
-		Field(cutter, "cutDestroyTime", 1f);
+		Set(cutter, "cut", cut);
+		Set(cutter, "cutDestroyTime", 1f);
 		game.explodeFX = Fx("Explode");
 		game.ReloadButton = Part("reload", null, 8, 4.3f).transform;
 
