@@ -47,9 +47,9 @@ public class PlayerSelectionScreen : MonoBehaviour
 			characterRenderer.DOFade (0.66f, 0.5f).SetEase(Ease.Linear);
 			SpriteRenderer motifRenderer = target.transform.GetChild(0).GetComponent<SpriteRenderer> ();
 			motifRenderer.DOFade (0.66f, 0.5f).SetEase (Ease.Linear);
-			// Removing the handler stops the button from being picked again, and Init won't add it
-			// back because it checks for null first.
-			Destroy (target.GetComponent<MouseEventSystem> ());
+			// Turning the handler off stops the button from being picked again; Init won't add one
+			// back because the component is still there.
+			target.GetComponent<MouseEventSystem> ().enabled = false;
 			StartCoroutine (doHide ());
 		}
 	}

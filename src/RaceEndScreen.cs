@@ -44,7 +44,7 @@ public class RaceEndScreen : MonoBehaviour {
 
     private void PutCharacterOnStage(int lenght)
     {
-        int tempIndex=0, tempScore=0,tempPos=0;
+        int tempIndex=0, tempScore=int.MinValue,tempPos=0;
         for (int i = 0; i < lenght; i++)
         {
             if (characters[charactersOrder[i]].score > tempScore)

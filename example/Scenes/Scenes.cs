@@ -1,3 +1,4 @@
+using System.Reflection;
 using EduUtils.Visual;
 using UnityEngine;
 
@@ -52,6 +53,10 @@ public static partial class Scenes
 		for (int i = 0; i < lifes; i++) Obj("Life_" + i, hud.transform, i);
 		return hud;
 	}
+
+	/// <summary>Sets a serialized field as the inspector would, a private one too.</summary>
+	public static void Set(object target, string field, object value) =>
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 
 	public static Camera MainCamera()
 	{

@@ -1,0 +1,36 @@
+using System.Linq;
+using EduUtils.Visual;
+using UnityEngine;
+using Xunit;
+
+public class CharacterPickGamesTests
+{
+	static int Lives() => GameObject.Find("Lives").GetComponent<LifeHUD>().lifes;
+
+	[Fact]
+	public void ArrowGame_ZeroScoredCharacterRanksLastAndPickedOneIsIgnored()
+	{
+		var game = Play.Load<ArrowGame>(Scenes.ArrowGame);
+		GameObject[] Words(bool right) => game.wordsOnBoard.Where(s => s.gameObject.activeSelf && (s.CurrentChildIndex == game.schema.CurrentChildIndex) == right)
+			.Select(s => s.GetCurrentSavedComponent<ObjectSequence>().CurrentChild).ToArray();
+		for (int set = 0; set < 3; set++)
+		{
+			Host.Step(1);
+			if (set > 0) { Play.Click("Player_2"); Host.Step(1.5f); }
+			Play.Click("Player_" + (set + 2) % 3);
+			Host.Step(1.5f);
+			if (set == 0)
+			{
+				var bad = Words(false);
+				Host.Click(bad[0]);
+				Host.Click(bad[0]);
+				Host.Click(bad[1]);
+				Assert.Equal(1, Lives());
+			}
+			foreach (var word in Words(true)) { Host.Click(word); Host.Step(2); }
+		}
+		Assert.True(Play.Until(() => game.isOver));
+		Assert.True(game.won);
+		Assert.Equal(new[] { 0, 1, 2 }, game.endScreen.ranks.Select(r => r.CurrentChildIndex));
+	}
+}
