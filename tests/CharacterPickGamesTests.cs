@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using EduUtils.Visual;
 using UnityEngine;
 using Xunit;
@@ -32,5 +33,28 @@ public class CharacterPickGamesTests
 		Assert.True(Play.Until(() => game.isOver));
 		Assert.True(game.won);
 		Assert.Equal(new[] { 0, 1, 2 }, game.endScreen.ranks.Select(r => r.CurrentChildIndex));
+	}
+
+	[Fact]
+	public void MellalioWordsGame_WrongLilyCostsOneLifeThenAskedGroupWins()
+	{
+		var game = Play.Load<MellalioWordsGame>(Scenes.MellalioWordsGame);
+		var asked = typeof(MellalioWordsGame).GetField("goodGroupIndex", BindingFlags.NonPublic | BindingFlags.Instance);
+		GameObject[] Lilies(bool right) => game.WaterLily.Where(l => (l.CurrentChildIndex == (int)asked.GetValue(game)) == right).Select(l => l.gameObject).ToArray();
+		for (int round = 0; round < 6; round++)
+		{
+			if (round % 2 == 0) Assert.True(Play.Until(() => { Play.Click("Player_" + round / 2); return game.canClick; }));
+			Assert.True(Play.Until(() => game.canClick));
+			Host.Step(1.5f);
+			if (round == 0)
+			{
+				Host.Click(Lilies(false)[0]);
+				Host.Click(Lilies(false)[0]);
+				Assert.Equal(2, Lives());
+			}
+			foreach (var lily in Lilies(true)) { Assert.True(Play.Until(() => game.canClick)); Host.Click(lily); }
+		}
+		Assert.True(Play.Until(() => game.isOver));
+		Assert.True(game.won);
 	}
 }

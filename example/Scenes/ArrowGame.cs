@@ -17,13 +17,7 @@ public static partial class Scenes
 		game.gamePerCharacter = 1;
 		game.toAsk = 3;
 		game.selector = Add<PlayerSelectionScreen>("Selector", null, 0, 10);
-		game.selector.buttons = new GameObject[3];
-		for (int i = 0; i < 3; i++)
-		{
-			game.selector.buttons[i] = Obj("Player_" + i, game.selector.transform, -4 + 4 * i);
-			Obj("Motif", game.selector.buttons[i].transform);
-			game.selector.buttons[i].AddComponent<BoxCollider2D>();
-		}
+		game.selector.buttons = Buttons("Player", game.selector.transform);
 		game.endScreen = Add<RaceEndScreen>("EndScreen");
 		game.endScreen.characters = new[] { new ArrowCharacters(), new ArrowCharacters(), new ArrowCharacters() };
 		game.endScreen.ranks = new ObjectSequence[3];

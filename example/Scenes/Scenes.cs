@@ -58,6 +58,28 @@ public static partial class Scenes
 	public static void Set(object target, string field, object value) =>
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 
+	/// <summary>Three character buttons name_0..2 under parent, each with a child sprite and a box collider.</summary>
+	public static GameObject[] Buttons(string name, Transform parent)
+	{
+		var buttons = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			buttons[i] = Obj(name + "_" + i, parent, -4 + 4 * i);
+			Obj("Motif", buttons[i].transform);
+			buttons[i].AddComponent<BoxCollider2D>();
+		}
+		return buttons;
+	}
+
+	/// <summary>The character selector panel: an overlay and three buttons Player_0..2.</summary>
+	public static CharacterSelectorContent Selector()
+	{
+		var selector = Add<CharacterSelectorContent>("Selector");
+		selector.overlay = Obj("Overlay", selector.transform).GetComponent<SpriteRenderer>();
+		selector.buttons = Buttons("Player", selector.transform);
+		return selector;
+	}
+
 	public static Camera MainCamera()
 	{
 		var cam = new GameObject("Main Camera") { tag = "MainCamera" };
