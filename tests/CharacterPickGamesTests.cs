@@ -57,4 +57,27 @@ public class CharacterPickGamesTests
 		Assert.True(Play.Until(() => game.isOver));
 		Assert.True(game.won);
 	}
+
+	[Fact]
+	public void StoneLetterGame_SameTypeTwiceCostsOneLifeThenAlternatingWins()
+	{
+		var game = Play.Load<StoneLetterGame>(Scenes.StoneLetterGame);
+		GameObject Stone(int type) => game.StoneSequence.First(s => s.gameObject.activeSelf && s.CurrentChildIndex == type).gameObject;
+		for (int round = 0; round < 3; round++)
+		{
+			Assert.True(Play.Until(() => { Play.Click("Player_" + round); return game.canClick && game.StoneSequence.All(s => s.gameObject.activeSelf); }));
+			for (int n = 0; n < 4; n++)
+			{
+				if (round == 0 && n == 1)
+				{
+					Host.Click(Stone(0));
+					Host.Click(Stone(0));
+					Assert.Equal(2, Lives());
+				}
+				Host.Click(Stone(n % 2));
+			}
+		}
+		Assert.True(Play.Until(() => game.isOver));
+		Assert.True(game.won);
+	}
 }
