@@ -125,9 +125,8 @@ public class WordsGroupdDetector : MainGameScript
         WordGroups.transform.parent.gameObject.SetActive(true);
 
         animalStats = Competitors.CurrentChild.GetComponent<PodiumStatistics>();
-        // Calling the handler with VISIBLE does nothing here; PutQ runs only on the INVISIBLE
-        // state after a fade.
-        FScreen_FadeEvent(null, FadeState.VISIBLE);
+        // A pick while the fade is still running leaves the round's start to the fade's end.
+        if (fScreen.CurrentState != FadeState.IN_TRANSITION) FScreen_FadeEvent(null, FadeState.INVISIBLE);
     }
 
     void PutQ()

@@ -80,4 +80,32 @@ public class CharacterPickGamesTests
 		Assert.True(Play.Until(() => game.isOver));
 		Assert.True(game.won);
 	}
+
+	[Fact]
+	public void WordsGroupdDetector_WrongLogCostsOneLifeThenAskedGroupWinsEachRace()
+	{
+		var game = Play.Load<WordsGroupdDetector>(Scenes.WordsGroupdDetector);
+		GameObject Log(int row, bool right) => game.LogsWordsSequence.Skip(2 * row).Take(2).First(l => (l.CurrentChildIndex == game.WordGroups.CurrentChildIndex) == right).gameObject;
+		Host.Step(0.1f);
+		for (int race = 0; race < 3; race++)
+		{
+			// The selector comes back while the fade still runs; the pick is made at once.
+			Assert.True(Play.Until(() => game.animal.gameObject.activeSelf));
+			Play.Click("Player_" + race);
+			Assert.True(Play.Until(() => game.canClick && game.LogsWordsSequence[0].GetComponent<PolygonCollider2D>().enabled));
+			if (race == 0)
+			{
+				Host.Click(Log(0, false));
+				Host.Click(Log(0, false));
+				Assert.Equal(2, Lives());
+			}
+			for (int row = 0; row < 3; row++)
+			{
+				Assert.True(Play.Until(() => game.canClick));
+				Host.Click(Log(row, true));
+			}
+		}
+		Assert.True(Play.Until(() => game.isOver));
+		Assert.True(game.won);
+	}
 }
