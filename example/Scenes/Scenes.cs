@@ -54,10 +54,6 @@ public static partial class Scenes
 		return hud;
 	}
 
-	/// <summary>Sets a serialized field as the inspector would, a private one too.</summary>
-	public static void Set(object target, string field, object value) =>
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-
 	/// <summary>Three character buttons name_0..2 under parent, each with a child sprite and a box collider.</summary>
 	public static GameObject[] Buttons(string name, Transform parent)
 	{
