@@ -22,6 +22,7 @@ public class CharacterPickGamesTests
 			Host.Step(1.5f);
 			if (set == 0)
 			{
+				// Two wrong words (the repeat is ignored) leave Player_2 with 0 points: it must rank last.
 				var bad = Words(false);
 				Host.Click(bad[0]);
 				Host.Click(bad[0]);
