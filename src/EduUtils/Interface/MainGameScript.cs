@@ -13,14 +13,10 @@ namespace EduUtils.Interface
 		public bool won { get; private set; }
 
 		/// <summary>
-		/// Ends the game as won or lost. Only the first call counts.
+		/// Ends the game as won or lost.
 		/// </summary>
 		public void die(bool won = true)
 		{
-			if (isOver)
-			{
-				return;
-			}
 			isOver = true;
 			this.won = won;
 			Debug.Log(name + ": game over, " + (won ? "won" : "lost"));
