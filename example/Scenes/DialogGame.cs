@@ -1,4 +1,3 @@
-using System.Reflection;
 using EduUtils.Interface;
 using EduUtils.Visual;
 using UnityEngine;
@@ -10,10 +9,9 @@ public static partial class Scenes
 	{
 		MainCamera();
 		var game = Add<DialogGame>("Game");
-		void Set(string field, object value) => typeof(DialogGame).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(game, value);
-		Set("life", Lives());
-		Set("goodFX", Clip("GoodFX"));
-		Set("badFX", Clip("BadFX"));
+		Set(game, "life", Lives());
+		Set(game, "goodFX", Clip("GoodFX"));
+		Set(game, "badFX", Clip("BadFX"));
 		game.MaiaSentence = Seq("Line", 3, Obj("LineBubble", null, 0, 8).transform);
 		game.TarzanSentences = new ObjectSequence[3];
 		for (int i = 0; i < 3; i++)
