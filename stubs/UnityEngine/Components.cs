@@ -29,7 +29,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class Sprite : Object { }
 	public class Texture : Object { }
 
 	public class Material : Object
@@ -37,15 +36,9 @@ namespace UnityEngine
 		public Vector2 mainTextureOffset;
 	}
 
-	public struct Resolution
-	{
-		public int width, height;
-	}
+	public struct Resolution { }
 
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone;
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	public class Renderer : Component
 	{
@@ -60,9 +53,8 @@ namespace UnityEngine
 
 	public class SpriteRenderer : Renderer
 	{
-		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
+		public bool flipX;
 	}
 
 	public class LineRenderer : Renderer
@@ -76,7 +68,6 @@ namespace UnityEngine
 		}
 
 		public void SetPosition(int index, Vector3 position) { points[index] = position; }
-		public Vector3 GetPosition(int index) => points[index];
 	}
 
 	/// <summary>Records the state it was told to play.</summary>
@@ -101,10 +92,9 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public bool loop;
 		[NonSerialized] float endsAt = -1;
 
-		public bool isPlaying => clip != null && (loop ? endsAt >= 0 : Time.time < endsAt - 1e-4f);
+		public bool isPlaying => clip != null && Time.time < endsAt - 1e-4f;
 
 		public void Play() { endsAt = clip == null ? -1 : Time.time + clip.length; }
 		public void Stop() { endsAt = -1; }

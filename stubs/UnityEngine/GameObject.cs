@@ -34,7 +34,6 @@ namespace UnityEngine
 			bool was = activeInHierarchy;
 			activeSelfField = value;
 			if (!was && activeInHierarchy) Engine.ComeAlive(this);
-			else if (was && !activeInHierarchy) Engine.GoInactive(this);
 		}
 
 		public bool CompareTag(string t) => tag == t;
@@ -82,16 +81,6 @@ namespace UnityEngine
 			found.AddRange(g.GetComponents<T>());
 			foreach (Transform child in g.transform) Collect(child.gameObject, includeInactive, found);
 		}
-
-		public T GetComponentInParent<T>()
-		{
-			for (var t = transform; t != null; t = t.parent)
-			{
-				var c = t.gameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default(T);
-		}
 	}
 
 	public class Component : Object
@@ -109,7 +98,6 @@ namespace UnityEngine
 		public T[] GetComponents<T>() => owner.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
 
 		/// <summary>Called when the component first comes alive on an active object.</summary>
 		internal virtual void Wake() { }
@@ -126,11 +114,8 @@ namespace UnityEngine
 			{
 				if (value == enabledField) return;
 				enabledField = value;
-				if (this is MonoBehaviour m && m.awoken && gameObject.activeInHierarchy)
-					m.Send(value ? "OnEnable" : "OnDisable");
+				if (value && this is MonoBehaviour m && m.awoken && gameObject.activeInHierarchy) m.Send("OnEnable");
 			}
 		}
-
-		public bool isActiveAndEnabled => enabledField && gameObject.activeInHierarchy;
 	}
 }

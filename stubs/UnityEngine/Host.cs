@@ -41,12 +41,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void GoInactive(GameObject g)
-		{
-			foreach (var m in g.GetComponentsInChildren<MonoBehaviour>(true))
-				if (m.awoken && m.enabled) m.Send("OnDisable");
-		}
-
 		static IEnumerable<MonoBehaviour> Live() =>
 			objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>()
 				.Where(m => m.awoken && m.enabled && !m.destroyed).ToList();
@@ -99,11 +93,7 @@ namespace UnityEngine
 				g.transform.Detach();
 				objects.Remove(g);
 			}
-			else if (obj is Component c)
-			{
-				if (c is MonoBehaviour m && m.awoken) m.Send("OnDestroy");
-				c.gameObject.components.Remove(c);
-			}
+			else if (obj is Component c) c.gameObject.components.Remove(c);
 			obj.destroyed = true;
 		}
 
@@ -203,7 +193,7 @@ namespace UnityEngine
 		public static void LogError(object message) => Console.WriteLine("Error: " + message);
 	}
 
-	public enum KeyCode { None, Space, A, D, UpArrow, LeftArrow, RightArrow }
+	public enum KeyCode { Space, A, D, UpArrow, LeftArrow, RightArrow }
 
 	/// <summary>Pointer and keys as the host sets them; the down and up edges hold for one frame.</summary>
 	public static class Input

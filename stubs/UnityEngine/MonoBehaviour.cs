@@ -41,8 +41,6 @@ namespace UnityEngine
 		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
 		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
 
-		public static void print(object message) => Debug.Log(message);
-
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
 		/// <summary>The method of that name on the most derived type that declares one, private ones included.</summary>

@@ -16,7 +16,7 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float angularVelocity, mass = 1, gravityScale = 1;
+		public float angularVelocity, gravityScale = 1;
 		public bool simulated = true;
 		public RigidbodyType2D bodyType = RigidbodyType2D.Dynamic;
 		public RigidbodyConstraints2D constraints;
@@ -35,7 +35,7 @@ namespace UnityEngine
 
 		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
 		{
-			velocity += force / mass * (mode == ForceMode2D.Impulse ? 1 : Time.fixedDeltaTime);
+			velocity += force * (mode == ForceMode2D.Impulse ? 1 : Time.fixedDeltaTime);
 		}
 
 		/// <summary>One physics step: gravity into velocity, velocity into position, as the constraints allow.</summary>
@@ -54,12 +54,9 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 offset;
-
-		public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
 
 		/// <summary>A 1x1 unit box at the transform, times its lossy scale, unless the kind has its own size.</summary>
-		public virtual Bounds bounds => new Bounds(transform.position + (Vector3)Vector2.Scale(offset, transform.lossyScale), transform.lossyScale);
+		public virtual Bounds bounds => new Bounds(transform.position, transform.lossyScale);
 
 		public virtual bool OverlapPoint(Vector2 point) => bounds.Contains(point);
 	}

@@ -36,7 +36,6 @@ namespace UnityEngine
 				localScale = new Vector3(scale.x / ps.x, scale.y / ps.y, scale.z / ps.z);
 			}
 			if (!was && gameObject.activeInHierarchy) Engine.ComeAlive(gameObject);
-			else if (was && !gameObject.activeInHierarchy) Engine.GoInactive(gameObject);
 		}
 
 		internal void Detach() { parentField?.children.Remove(this); parentField = null; }
