@@ -50,7 +50,11 @@ public static class Start
 
 	static void Click(GameObject target) { if (target != null) Host.Click(target); }
 
-	static void Touch(GameObject a, GameObject b) { if (a != null && b != null) Host.Touch(a, b); }
+	static void Touch(GameObject a, GameObject b)
+	{
+		if (a != null && b != null && !Host.Touch(a, b))
+			Console.WriteLine("No contact: no enabled collider on " + string.Join(" and ", new[] { a, b }.Where(o => Host.ActiveCollider(o) == null).Select(o => o.name)) + ".");
+	}
 
 	/// <summary>The active object of that name; an unknown name is reported with the clickable ones.</summary>
 	static GameObject Find(string name)

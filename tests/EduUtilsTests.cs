@@ -99,6 +99,38 @@ public class ObjectSequenceTests
 		Assert.Empty(shown());
 		Assert.Null(seq.CurrentChild);
 	}
+
+	[Fact]
+	public void AChildNotListedStaysShown()
+	{
+		ObjectSequence seq = null;
+		Host.Load(() =>
+		{
+			var parent = Parts.WithChildren("seq", 3);
+			seq = parent.AddComponent<ObjectSequence>();
+			Scenes.Set(seq, "objects", new[] { parent.transform.GetChild(0).gameObject, parent.transform.GetChild(1).gameObject });
+		});
+		GameObject frame = seq.transform.GetChild(2).gameObject;
+		seq.setCurrentChildIndex(1);
+		Assert.Equal(2, seq.children.Length);
+		Assert.Same(seq.transform.GetChild(1).gameObject, seq.CurrentChild);
+		Assert.False(seq.transform.GetChild(0).gameObject.activeSelf);
+		Assert.True(frame.activeSelf);
+	}
+}
+
+public class MainGameScriptTests
+{
+	[Fact]
+	public void ALostGameStaysLostWhenItLaterCallsDieWithAWin()
+	{
+		EduUtils.Interface.MainGameScript game = null;
+		Host.Load(() => game = new GameObject("game").AddComponent<EduUtils.Interface.MainGameScript>());
+		game.die(0);
+		game.die(true);
+		Assert.True(game.isOver);
+		Assert.False(game.won);
+	}
 }
 
 public class StringRow : MultiDimensionalArray<string> { public StringRow(int size) : base(size) { } }

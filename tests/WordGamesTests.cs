@@ -21,6 +21,10 @@ public class WordGamesTests
 	{
 		var game = Play.Load<RockWordsManager>(Scenes.RockWordsManager);
 		Assert.True(Play.Until(() => { ClickIf(GameObject.Find("1_2")); return game.life.lifes == 2; }));
+		Assert.True(Play.Until(() => { ClickIf(GameObject.Find(game.currentRow + "_1")); return game.currentRow == 4; }));
+		Host.Step(1);
+		// Crossed words stay shown and end on the sentence line.
+		Assert.All(new[] { "1_1", "2_1", "3_1" }, w => Assert.Equal(game.firstWord.position.y, GameObject.Find(w).transform.position.y, 2));
 		Assert.True(Play.Until(() => { ClickIf(GameObject.Find(game.currentRow + "_1")); return game.isOver; }, 60));
 		Assert.True(game.won);
 	}
@@ -46,7 +50,8 @@ public class WordGamesTests
 		GameObject Syllable(Coconut nut) => nut.words[nut.wordSequence.CurrentChildIndex].CurrentChild;
 		// Asked in order: the first bottom syllable not yet faded in.
 		string Asked() => Row(false).Select(Syllable).FirstOrDefault(s => s.GetComponent<SpriteRenderer>().color.a == 0)?.name;
-		Host.Step(2);
+		// Just after the rows land (0.9 s): the question is asked as clicks open.
+		Host.Step(1);
 		Host.Click(Row(true).First(n => Syllable(n).name != Asked()).gameObject);
 		Assert.Equal(2, game.lifeHUD.lifes);
 		Assert.True(Play.Until(() => { ClickIf(Row(true).FirstOrDefault(n => Syllable(n).name == Asked())?.gameObject); return game.isOver; }, 60));

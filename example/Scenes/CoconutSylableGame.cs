@@ -30,10 +30,11 @@ public static partial class Scenes
 		nut.selected = Obj("Selected", nut.transform);
 		nut.selected.SetActive(false);
 		game.nutPrefab = nut;
+		// Both rows fall 6 units, so the bottom row lands (and the first syllable is asked) as clicks open.
 		game.word3SpawnTop = NutRow(3, 8); game.word3TargetTop = NutRow(3, 2);
-		game.word3SpawnBottom = NutRow(3, 9); game.word3TargetBottom = NutRow(3, -2); game.word3ExitBottom = NutRow(3, -8);
+		game.word3SpawnBottom = NutRow(3, 4); game.word3TargetBottom = NutRow(3, -2); game.word3ExitBottom = NutRow(3, -8);
 		game.word4SpawnTop = NutRow(4, 8); game.word4TargetTop = NutRow(4, 2);
-		game.word4SpawnBottom = NutRow(4, 9); game.word4TargetBottom = NutRow(4, -2); game.word4ExitBottom = NutRow(4, -8);
+		game.word4SpawnBottom = NutRow(4, 4); game.word4TargetBottom = NutRow(4, -2); game.word4ExitBottom = NutRow(4, -8);
 		game.toAsk = 3;
 		return game;
 	}

@@ -161,14 +161,21 @@ namespace UnityEngine
 			if (down) Input.buttons.Add(button); else Input.buttons.Remove(button);
 		}
 
-		/// <summary>Stands in for physics: reports a contact between a's and b's colliders to both.</summary>
-		public static void Touch(GameObject a, GameObject b)
+		/// <summary>Stands in for physics: reports a contact between a's and b's colliders to both, when both can touch; returns whether it did.</summary>
+		public static bool Touch(GameObject a, GameObject b)
 		{
-			Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
-			if (ca == null || cb == null) throw new ArgumentException("Touch needs a collider on both objects");
+			Collider2D ca = ActiveCollider(a), cb = ActiveCollider(b);
+			if (ca == null || cb == null) return false;
 			bool trigger = ca.isTrigger || cb.isTrigger;
 			Report(ca, cb, trigger);
 			Report(cb, ca, trigger);
+			return true;
+		}
+
+		/// <summary>The object's first enabled collider while it is active, else null: only those can touch.</summary>
+		public static Collider2D ActiveCollider(GameObject o)
+		{
+			return o.activeInHierarchy ? o.GetComponents<Collider2D>().FirstOrDefault(c => c.enabled) : null;
 		}
 
 		static void Report(Collider2D self, Collider2D other, bool trigger)

@@ -3,8 +3,9 @@ using UnityEngine;
 namespace EduUtils.Visual
 {
 	/// <summary>
-	/// Shows one of its direct children at a time and hides the others. The children are read
-	/// from the transform on every call, so prefabs and their clones work before Awake has run.
+	/// Shows one of its objects at a time and hides the others. Its objects are the ones listed on
+	/// it in the scene, or, when none are listed, its direct children, read from the transform on
+	/// every call, so prefabs and their clones work before Awake has run.
 	/// </summary>
 	public class ObjectSequence : MonoBehaviour
 	{
@@ -12,12 +13,22 @@ namespace EduUtils.Visual
 		private int currentChildIndex;
 
 		/// <summary>
-		/// The direct child game objects, in transform order.
+		/// The objects of the sequence as listed in the scene; children not listed are left as they are.
+		/// </summary>
+		[SerializeField]
+		private GameObject[] objects;
+
+		/// <summary>
+		/// The listed objects, or, when none are listed, the direct child game objects in transform order.
 		/// </summary>
 		public GameObject[] children
 		{
 			get
 			{
+				if (objects != null && objects.Length > 0)
+				{
+					return objects;
+				}
 				GameObject[] result = new GameObject[transform.childCount];
 				for (int i = 0; i < result.Length; i++)
 				{
@@ -43,11 +54,12 @@ namespace EduUtils.Visual
 		{
 			get
 			{
-				if (currentChildIndex < 0 || currentChildIndex >= transform.childCount)
+				GameObject[] all = children;
+				if (currentChildIndex < 0 || currentChildIndex >= all.Length)
 				{
 					return null;
 				}
-				return transform.GetChild(currentChildIndex).gameObject;
+				return all[currentChildIndex];
 			}
 		}
 
@@ -79,9 +91,10 @@ namespace EduUtils.Visual
 		public void setCurrentChildIndex(int index)
 		{
 			currentChildIndex = index;
-			for (int i = 0; i < transform.childCount; i++)
+			GameObject[] all = children;
+			for (int i = 0; i < all.Length; i++)
 			{
-				transform.GetChild(i).gameObject.SetActive(i == index);
+				all[i].SetActive(i == index);
 			}
 		}
 
@@ -95,7 +108,7 @@ namespace EduUtils.Visual
 		/// </summary>
 		public void setRandomCurrentChildIndex()
 		{
-			setCurrentChildIndex(Random.Range(0, transform.childCount));
+			setCurrentChildIndex(Random.Range(0, children.Length));
 		}
 
 		/// <summary>
@@ -112,7 +125,7 @@ namespace EduUtils.Visual
 		/// </summary>
 		public T GetSavedComponentAt<T>(int index) where T : Component
 		{
-			return transform.GetChild(index).GetComponent<T>();
+			return children[index].GetComponent<T>();
 		}
 
 		private static Component firstComponent(GameObject child)
