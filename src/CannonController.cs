@@ -71,6 +71,7 @@ public class CannonController : MonoBehaviour
         this.nutRb.simulated = false;
         this.Nut.transform.localScale = Vector3.one;
         this.nutRb.velocity = Vector3.zero;
+        this.nutRb.angularVelocity = 0;
         this.Nut.transform.rotation = Quaternion.identity;
         this.canShoot = true;
         BarMotion ();

@@ -114,7 +114,7 @@ public class CoconutSylableGame : EduUtils.Interface.MainGameScript
 	private int[] sylablesToAsk;
 	private int asked;
 	private Color invisble = new Color(1, 1, 1, 0);
-	private List<Coconut> badClicks;
+	private List<Coconut> badClicks = new List<Coconut>();
 	private SoundManager sManager;
 	private SoundClip goodFXClip, badFXClip;
 	

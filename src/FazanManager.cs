@@ -90,11 +90,12 @@ public class FazanManager : MainGameScript
 		}
 
 		StartCoroutine (PutWordOnStones ());
-		StartCoroutine (PutWordOnFrame ());
 
 		// Clicks stay blocked until the stones have faded back in: 0.5s on a fresh set, 1s
-		// otherwise (0.5s fade-out plus 0.5s fade-in).
+		// otherwise (0.5s fade-out plus 0.5s fade-in). It starts before PutWordOnFrame, which
+		// advances questionAsked at once on a fresh set.
 		StartCoroutine (WaitToClick ());
+		StartCoroutine (PutWordOnFrame ());
 	}
 
 	IEnumerator PutWordOnStones()

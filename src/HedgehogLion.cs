@@ -26,7 +26,7 @@ public class HedgehogLion : MonoBehaviour
 
 	private void doHover(GameObject target, MouseEventType type)
 	{
-		if (type == MouseEventType.OVER)
+		if (type != MouseEventType.EXIT)
 		{
 			mouseOnRestart = true;
 		}

@@ -47,6 +47,7 @@ public class PaintBallMain : MainGameScript
 	private List<Transform> BadShoots;
 	private FadeScreen fScreen;
 	private ObjectSequence body;
+	private Coroutine resetBodyRoutine;
 
 	private SoundManager sManager;
 	private SoundClip goodFXClip;
@@ -95,12 +96,11 @@ public class PaintBallMain : MainGameScript
 		
 		Destroy(other.gameObject);
 		
-		// A fresh enumerator is passed here, so the running resetBody keeps going and can reset
-		// the body early.
-		StopCoroutine(resetBody());
+		// The running resetBody is stopped, so only the latest hit's timer resets the body.
+		if (resetBodyRoutine != null) StopCoroutine(resetBodyRoutine);
 		
 		body.setCurrentChildIndex(2);
-		StartCoroutine(resetBody());
+		resetBodyRoutine = StartCoroutine(resetBody());
 
 	}
 
@@ -173,7 +173,7 @@ public class PaintBallMain : MainGameScript
 	{
 		
 		// Bullets are destroyed even when the hit is ignored, so a blocked shot is still used up.
-		if (other.tag == "body") return;
+		if (other.tag != "bullet") return;
 		Destroy(other.gameObject);
 		
 		// A good box that was already hit once costs no further lives.
@@ -194,7 +194,7 @@ public class PaintBallMain : MainGameScript
 			sManager.Play(badFXClip);
 			canHit = true;
 			body.setCurrentChildIndex(2);
-			StartCoroutine(resetBody());
+			resetBodyRoutine = StartCoroutine(resetBody());
 			
 			BadShoots.Add(eventTarget.transform);
 			if (lifeHUD.decreaseLifes() <= 0)

@@ -7,8 +7,8 @@ using UnityEngine;
 using UnityEngine.Events;
 
 /// <summary>
-/// Character picker for ArrowGame. A picked button loses its click handler, so it can't be picked
-/// again.
+/// Character picker for ArrowGame. A picked button's click handler is turned off, so it can't be
+/// picked again.
 /// </summary>
 public class PlayerSelectionScreen : MonoBehaviour 
 {
@@ -25,7 +25,7 @@ public class PlayerSelectionScreen : MonoBehaviour
 		foreach (GameObject item in buttons) 
 		{
 			// Init runs once per character, so a handler is added only where it is missing. Picked
-			// buttons stay without one.
+			// buttons keep theirs, turned off.
 			if (item.GetComponent<MouseEventSystem> () == null) 
 			{
 				item.AddComponent<MouseEventSystem> ().MouseEvent += doCharClick;

@@ -86,9 +86,7 @@ public class SquirrelPuzzleLevel : MonoBehaviour {
                 CheckLevel();
             }
 
-            // A zebra falling matches both this check and the next, so the wrong-fall event fires
-            // twice.
-            if (eventTarget.tag == "squirrel" || eventTarget.tag == "zebra") {
+            if (eventTarget.tag == "squirrel") {
                 Debug.Log("Fall out squirrel");
                 squirrel = false;
                 DispachCompleteWrongCharacterFall();

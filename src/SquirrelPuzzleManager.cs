@@ -81,9 +81,10 @@ public class SquirrelPuzzleManager : MainGameScript {
             drawLine.canDraw = false;
             canTakeLife = true;
             levelCharacters = levels.CurrentChild.GetComponent<SquirrelPuzzleLevel>();
-            // Handlers are added on each start press and never removed, so repeated starts stack
-            // extra handlers.
+            // Handlers are removed before they are added, so repeated starts keep one of each.
+            levelCharacters.NextLevel -= LoadNextLevel;
             levelCharacters.NextLevel += LoadNextLevel;
+            levelCharacters.WrongCharacterFall -= FallOut;
             levelCharacters.WrongCharacterFall += FallOut;
             foreach (var character in levelCharacters.characters)
                 character.CurrentChild.GetComponent<Rigidbody2D>().constraints= RigidbodyConstraints2D.None;
@@ -128,7 +129,7 @@ public class SquirrelPuzzleManager : MainGameScript {
 
     private void doFadeScreen(FadeScreen target, FadeState state)
     {
-        if(state == FadeState.INVISIBLE)
+        if(state == FadeState.VISIBLE)
         {
             Debug.Log("NEXT LEVEL EVENT");
             // Levels are selected by index, so toAsk must not exceed the number of levels.

@@ -93,6 +93,8 @@ public class TarzanJumpController : MonoBehaviour
 
 	public void EndGame()
 	{
+		if(mainScript.isEnd) return;
+
 		// Input is locked before the run-off tween so no jump can start while the boy leaves the
 		// screen.
 		canJump = false;

@@ -62,6 +62,18 @@ public class ActionGamesTests
 	}
 
 	[Fact]
+	public void TarzanJumping_LastLifeLostBeforeTheRunEndsStaysLostWithNoRunOff()
+	{
+		var game = Play.Load<TarzanJumping>(Scenes.TarzanJumping);
+		var boy = GameObject.Find("Boy").GetComponent<TarzanJumpController>();
+		Host.Step(Host.FrameTime);
+		for (int i = 0; i < 3; i++) Host.Touch(boy.gameObject, GameObject.Find("Obstacle_" + i));
+		Host.Step(25);
+		Assert.False(game.won);
+		Assert.Equal(-5f, boy.transform.position.x, 2);
+	}
+
+	[Fact]
 	public void TarzanRaceGame_StoneReachingTheCarCostsALifeClickedStonesGoAndFourLapsWin()
 	{
 		var game = Play.Load<TarzanRaceGame>(Scenes.TarzanRaceGame);

@@ -32,7 +32,14 @@ public class AimingGamesTests
 		while (!game.isOver)
 		{
 			Assert.True(Play.Until(() => game.isOver || game.gun.canShoot && game.canHit));
-			if (!game.isOver) Shoot(game.Boxes.First(b => b.gameObject.activeSelf && !Good(b)));
+			if (game.isOver) break;
+			var target = game.Boxes.First(b => b.gameObject.activeSelf && !Good(b));
+			Shoot(target);
+			// The knocked-off box flies through a neighbour: both stay.
+			var neighbour = game.Boxes.First(b => b != target && b.gameObject.activeSelf);
+			Host.Touch(target.gameObject, neighbour.gameObject);
+			Host.Step(Host.FrameTime);
+			Assert.True(target != null && neighbour != null);
 		}
 		Assert.True(game.won);
 		Assert.Equal(game.maxRounds, game.currentRoundIndex);

@@ -29,6 +29,9 @@ public class LibraryPartsTests
 			foreach (var n in display.numbers) s += n.gameObject.activeSelf ? n.CurrentChildIndex.ToString() : "_";
 			return s;
 		}
+		// The first frame draws the starting 0 (reDraw is set).
+		Host.Step(Host.FrameTime);
+		Assert.Equal("__0", Shown());
 		display.setNumber(42);
 		Assert.Equal("_42", Shown());
 		display.setNumber(-1);

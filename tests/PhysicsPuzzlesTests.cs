@@ -90,6 +90,7 @@ public class PhysicsPuzzlesTests
 			Host.Touch(Kind("zebra")[0], Kind("zebra")[1]);
 			foreach (var rhino in Kind("rhino")) Host.Touch(rhino, Find("mud"));
 			Assert.True(Play.Until(() => game.currentLevel > level || game.isOver));
+			Host.Step(0.5f); // the level changes under the fade, then it uncovers
 		}
 		Assert.True(game.won);
 		Assert.Equal(2, game.life.lifes);

@@ -50,10 +50,12 @@ public class WordGamesTests
 		GameObject Syllable(Coconut nut) => nut.words[nut.wordSequence.CurrentChildIndex].CurrentChild;
 		// Asked in order: the first bottom syllable not yet faded in.
 		string Asked() => Row(false).Select(Syllable).FirstOrDefault(s => s.GetComponent<SpriteRenderer>().color.a == 0)?.name;
-		// Just after the rows land (0.9 s): the question is asked as clicks open.
+		// The bottom rows fall 3 units further: the top row lands (0.9 s) and clicks open before the question is asked (1.35 s).
+		foreach (var p in game.word3SpawnBottom.Concat(game.word4SpawnBottom)) p.position += Vector3.up * 3;
 		Host.Step(1);
 		Host.Click(Row(true).First(n => Syllable(n).name != Asked()).gameObject);
 		Assert.Equal(2, game.lifeHUD.lifes);
+		Host.Step(1);
 		Assert.True(Play.Until(() => { ClickIf(Row(true).FirstOrDefault(n => Syllable(n).name == Asked())?.gameObject); return game.isOver; }, 60));
 		Assert.True(game.won);
 	}

@@ -20,7 +20,7 @@ namespace EduUtils.Visual
 		
 		public virtual void setNumber(int number)
 		{
-			if(number==this.currentNumber && this.oldCurrentNumber==number)
+			if(number==this.currentNumber && this.oldCurrentNumber==number && !this.reDraw)
 				return;
 			if(number<0)
 			{
@@ -63,10 +63,10 @@ namespace EduUtils.Visual
 				// The digit is shifted by spritesStartFrom before it is used as a child index.
 				numbers[i].setCurrentChildIndex(d-this.spritesStartFrom);
 			}
-			// For 0 every slot was hidden, so the last slot is shown again with child 0.
+			// For 0 every slot was hidden, so the last slot is shown again with the zero's shifted child.
 			if(!hasDigit)//tha last one was a zero, so we want to show it
 			{
-				this.numbers[numbers.Length-1].setCurrentChildIndex(0);
+				this.numbers[numbers.Length-1].setCurrentChildIndex(-this.spritesStartFrom);
 				this.numbers[numbers.Length-1].gameObject.SetActive(true);
 			}
 			this.oldCurrentNumber=number;
