@@ -191,7 +191,7 @@ public class ArrowGame : MainGameScript
 				{
 					wordSequence.setRandomCurrentChildIndex ();
 					wordSequence.GetCurrentSavedComponent<ObjectSequence> ().setRandomCurrentChildIndex ();
-					badCoordinates = new GridPoint ((int)wordSequence.CurrentChildIndex, (int)wordSequence.GetCurrentSavedComponent<ObjectSequence> ().CurrentChildIndex);
+					badCoordinates = new GridPoint (wordSequence.CurrentChildIndex, wordSequence.GetCurrentSavedComponent<ObjectSequence> ().CurrentChildIndex);
 					conditional = wordSequence.CurrentChildIndex != currentSchemaIndex && !chosenBadWords.Contains(badCoordinates);
 				}
 				chosenBadWords.Add (badCoordinates);

@@ -111,7 +111,7 @@ public class BananaRaceGame : MainGameScript
 		boxWord.setCurrentChildIndex(WordBoxRandom.getRandom(false));
 		
 		// The clip at the word's index is played, so wordsSound must follow the word order.
-		sManager.Play(wordsSoundClip[(int)boxWord.CurrentChildIndex]);
+		sManager.Play(wordsSoundClip[boxWord.CurrentChildIndex]);
 
 		Randomizer r1 = new Randomizer(0, 13);
 		// Blocking the target word keeps the extra flags from repeating it; the first three flags
@@ -120,7 +120,7 @@ public class BananaRaceGame : MainGameScript
 		for (int i = 0; i < maxFlagsPerRound; i++)
 		{
 			if (i < 3)
-				InitIndexes.Add((int)WordBoxRandom.randomRule.getLastBlock());
+				InitIndexes.Add(WordBoxRandom.randomRule.getLastBlock());
 			else
 				InitIndexes.Add(r1.getRandom(false));
 		}

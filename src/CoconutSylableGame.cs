@@ -316,7 +316,7 @@ public class CoconutSylableGame : EduUtils.Interface.MainGameScript
 				return;
 			}
 
-			int wordIndex = (int)target.wordSequence.CurrentChildIndex;
+			int wordIndex = target.wordSequence.CurrentChildIndex;
 
 			// Matches by child name, not by index, so two identical syllables in one word are both
 			// accepted.

@@ -128,7 +128,7 @@ public class ElefantController : MainGameScript {
                         {
                             // A plus tile adds its shown number, capped at 9. For example 7 + 4
                             // becomes 9.
-                            MyLevel.elephantNumberIndex += (int)textSeq.CurrentChildIndex;
+                            MyLevel.elephantNumberIndex += textSeq.CurrentChildIndex;
                             if (MyLevel.elephantNumberIndex > 9)
                             {
                                 MyLevel.elephantNumberIndex = 9;
@@ -138,7 +138,7 @@ public class ElefantController : MainGameScript {
                         {
                             // A minus tile has no floor here; PassedDone clamps a result below
                             // zero back to 0.
-                            MyLevel.elephantNumberIndex -= (int)textSeq.CurrentChildIndex;
+                            MyLevel.elephantNumberIndex -= textSeq.CurrentChildIndex;
                         }
                         touchedCell.collected = true;
                         // Scaling to zero hides the number, and ShowLevel restores the scale on

@@ -117,9 +117,9 @@ public class FlowersHappyGame : MainGameScript
         // The correct slot shows the picked clip's flower; the other slots get random flowers
         // whose name differs.
         FlowerSequence[flowerGoodPosIndex].setCurrentChildIndex(clipIndex);
-        String goodNam = FlowerSequence[flowerGoodPosIndex].CurrentChild.name.ToString();
+        string goodName = FlowerSequence[flowerGoodPosIndex].CurrentChild.name;
 
-        String tempName;
+        string tempName;
         for(int i = 0; i < FlowerSequence.Length; i++)
         {
             Flowers[i].setCurrentChildIndex(0);
@@ -133,8 +133,8 @@ public class FlowersHappyGame : MainGameScript
                 {
                     badFlowerIndex = badFlowerImageRnd.getRandom(false);
                     FlowerSequence[i].setCurrentChildIndex(badFlowerIndex);
-                    tempName = FlowerSequence[i].CurrentChild.name.ToString();
-                } while (tempName.Equals(goodNam));
+                    tempName = FlowerSequence[i].CurrentChild.name;
+                } while (tempName.Equals(goodName));
                 FlowerSequence[i].setCurrentChildIndex(badFlowerIndex);
             }
         }
@@ -266,7 +266,7 @@ public class FlowersHappyGame : MainGameScript
             // Input stays locked while the flower's clip plays, then DoOn unlocks it after the
             // clip's length.
             canClick = false;
-            int clickedIndex = (int)FlowerSequence[clicked].CurrentChildIndex;
+            int clickedIndex = FlowerSequence[clicked].CurrentChildIndex;
             sManager.Play(FlowersClipsFX[clickedIndex]);
             float delay = FlowersClipsFX[clickedIndex].Clip.length;
             StartCoroutine(DoOn(delay));

@@ -56,8 +56,8 @@ public class MellalioStage : MonoBehaviour {
             }
         }
         
-        ranks[rankPos].setCurrentChildIndex((uint)characterIndex);
+        ranks[rankPos].setCurrentChildIndex(characterIndex);
         rankPos++;
-        charactersOrder.RemoveAt((int)index);
+        charactersOrder.RemoveAt(index);
     }
 }

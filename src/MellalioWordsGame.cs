@@ -224,7 +224,7 @@ public class MellalioWordsGame : MainGameScript{
 
 	void Next(ParticleSystemEvent eventTarget){
 
-		if(goodLilyPositions.Count() == 0){ 
+		if(goodLilyPositions.Count == 0){ 
 			// Next can run more than once after the last pad; this guard makes the round end count
 			// only once.
 			if(isLevelDone){

@@ -131,11 +131,11 @@ public class SignRecognitionGame : MainGameScript
                 return;
             }
             // Matches when the sign's string equals the clip name set in Start.
-            string targetSongIndex = ((object)this.Signs [targetIndex].GetComponent<SignIndex> ().sign).ToString();
-            string songName = ((object)this.SongsFX [this.qIndex].Clip.name).ToString ();
+            string targetSign = this.Signs [targetIndex].GetComponent<SignIndex> ().sign;
+            string songName = this.SongsFX [this.qIndex].Clip.name;
             this.headSequence = target.transform.GetChild(0).GetComponent<ObjectSequence> ();
             this.canClick = false;
-            if (targetSongIndex.Equals (songName)) 
+            if (targetSign.Equals (songName)) 
             {
                 Debug.Log ("Good!");
                 Asked++;

@@ -176,7 +176,7 @@ public class SquirrelPuzzleManager : MainGameScript {
         }
         else
         {
-            levels.setCurrentChildIndex((uint)currentLevel);
+            levels.setCurrentChildIndex(currentLevel);
             levels.CurrentChild.gameObject.SetActive(true);
 
             CanDraw();

@@ -104,7 +104,7 @@ public class StoneLetterGame : MainGameScript
 			// consonant.
 			if (clickedStoneIndex==0) 
 			{
-				typeIndex = (int)target.CurrentChildIndex;
+				typeIndex = target.CurrentChildIndex;
 			}
 			int index = System.Array.IndexOf (StoneSequence, target);
 			if (BadTargets.Contains (index)) 

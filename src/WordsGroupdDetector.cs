@@ -120,8 +120,8 @@ public class WordsGroupdDetector : MainGameScript
         animalRoundFinishTime = 0;
 
         started = true;
-        Competitors.setCurrentChildIndex((uint)index);
-        Captains.setCurrentChildIndex((uint)index);
+        Competitors.setCurrentChildIndex(index);
+        Captains.setCurrentChildIndex(index);
         WordGroups.transform.parent.gameObject.SetActive(true);
 
         animalStats = Competitors.CurrentChild.GetComponent<PodiumStatistics>();
@@ -131,9 +131,9 @@ public class WordsGroupdDetector : MainGameScript
 
     void PutQ()
     {
-        goodGroupIndex = (int)groupRandom.getRandom();
-        WordGroups.setCurrentChildIndex((uint)goodGroupIndex);
-        Captains.GetCurrentSavedComponent<ObjectSequence>().setCurrentChildIndex((uint)goodGroupIndex);
+        goodGroupIndex = groupRandom.getRandom();
+        WordGroups.setCurrentChildIndex(goodGroupIndex);
+        Captains.GetCurrentSavedComponent<ObjectSequence>().setCurrentChildIndex(goodGroupIndex);
 
         // Groups are paired by index, so 0 pairs with 1 and 3 with 2; WordGroups needs an even
         // number of children for the last odd index to have a partner.
@@ -148,11 +148,11 @@ public class WordsGroupdDetector : MainGameScript
             int rdIndex = UnityEngine.Random.Range(i, i + 2);
             // This assignment is overwritten inside the inner loop, which sets both logs of the
             // pair.
-            LogsWordsSequence[rdIndex].setCurrentChildIndex((uint)goodGroupIndex);
+            LogsWordsSequence[rdIndex].setCurrentChildIndex(goodGroupIndex);
 
             for (int j = i; j < i + 2; j++)
             {
-                LogsWordsSequence[j].setCurrentChildIndex((uint)(j == rdIndex ? goodGroupIndex : badGroupIndex));
+                LogsWordsSequence[j].setCurrentChildIndex(j == rdIndex ? goodGroupIndex : badGroupIndex);
                 ObjectSequence os = LogsWordsSequence[j].CurrentChild.GetComponent<ObjectSequence>();
                 os.setCurrentChildIndex(j == rdIndex ? goodRandom.getRandom() : badGroup.getRandom());
             }
@@ -244,7 +244,7 @@ public class WordsGroupdDetector : MainGameScript
             if (BadClicks.Contains(target))
                 return;
 
-            int currentIndex = (int)target.CurrentChildIndex;
+            int currentIndex = target.CurrentChildIndex;
             if (currentIndex == goodGroupIndex)
             {
                 sManager.Play(goodFXClip);
@@ -314,7 +314,7 @@ public class WordsGroupdDetector : MainGameScript
                 // unique.
                 if (Character.transform.GetChild(j).name.Equals(stats[i].gameObject.name))
                 {
-                    PodiumFarmers[i].setCurrentChildIndex((uint)j);
+                    PodiumFarmers[i].setCurrentChildIndex(j);
                 }
             }
         }
