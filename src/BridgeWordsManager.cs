@@ -53,7 +53,7 @@ public class BridgeWordsManager : MainGameScript {
 	SoundClip badFXClip;
 	
 	Color semiTransparent = new Color(1F, 1F, 1F, 0.5F);
-	Color normal = new Color(1F, 1F, 1F, 1F);
+	Color normal = Color.white;
 
 	/// <summary>
 	/// Row 0 is never asked; rows count from 1 because CreateBoards increments before the first

@@ -91,7 +91,7 @@ public class CharacterSelectorContent : MonoBehaviour
 		// Init.
 		transform.DOMoveX (25, 0.7f);
 		yield return new WaitForSeconds (0.35f);
-		overlay.DOColor (new Color (0, 0, 0, 0), 0.35f).SetEase (Ease.Linear);
+		overlay.DOColor (Color.clear, 0.35f).SetEase (Ease.Linear);
 		yield return new WaitForSeconds (0.35f);
 		if (CanClick != null) 
 		{

@@ -33,7 +33,7 @@ public class DialogGame : MainGameScript
 
     private Vector3[] BulaInitPosition;
     private Vector3 maiaBulaInitPosition;
-    public Single[] pos = new Single[3];
+    public float[] pos = new float[3];
 
     private SoundManager sManager;
     private SoundClip goodFXClip;

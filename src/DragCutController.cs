@@ -41,7 +41,7 @@ public class DragCutController : MonoBehaviour
         Vector2[] edgePoints = new Vector2[2];
         // Edge points are local to the object spawned at swipeStart, so the start is the origin
         // and the end is the offset, e.g. start (1,2) to end (4,6) gives (0,0) and (3,4).
-        edgePoints[0] = new Vector2(0, 0);
+        edgePoints[0] = Vector2.zero;
         edgePoints[1] = swipeEnd - swipeStart;
 
         cutsObj.GetComponent<EdgeCollider2D>().points = edgePoints;

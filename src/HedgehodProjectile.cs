@@ -42,8 +42,7 @@ public class HedgehodProjectile : MonoBehaviour
 		if (other.tag == "trambulina")
 		{
 			// The springboard reverses the horizontal speed and sets a fixed upward speed.
-			Vector2 v = new Vector2(-rb.velocity.x, jumpPower);
-			rb.velocity = v;
+			rb.velocity = new Vector2(-rb.velocity.x, jumpPower);
 		}
 	}
 	
@@ -76,8 +75,7 @@ public class HedgehodProjectile : MonoBehaviour
 		Vector3 v = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		// Velocity is the cursor position plus the absolute launch offsets, e.g. cursor (1, 2)
 		// gives (8.41, 6.39).
-		Vector2 forceToAdd = new Vector2(Mathf.Abs(projectileX) + v.x, Mathf.Abs(projectileY) + v.y);
-		return forceToAdd;
+		return new Vector2(Mathf.Abs(projectileX) + v.x, Mathf.Abs(projectileY) + v.y);
 	}
 
 	public void ResetRigidBody()

@@ -23,7 +23,7 @@ public class HedgehogSpawner : MonoBehaviour
         // Each pass heads to the opposite edge and calls itself on completion, so the hedgehog
         // patrols forever.
         moveTo = transform.position.x < 0 ? new Vector3(11, transform.position.y) : new Vector3(-11, transform.position.y);
-        transform.GetComponent<SpriteRenderer>().flipX = moveTo.x < 0 ? false : true;
+        transform.GetComponent<SpriteRenderer>().flipX = moveTo.x >= 0;
         transform.DOMove(moveTo, moveDuration).SetEase(Ease.Linear).OnComplete(StartMove);
     }
 

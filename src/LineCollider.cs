@@ -27,8 +27,7 @@ public class LineCollider : MonoBehaviour {
             GameObject myEdge = Instantiate(lineColliderPrefab, Vector3.zero,Quaternion.identity); 
 
             for (int i = 0; i < line.mousePoints.Count; i++) {
-                Vector2 temp = new Vector2(line.mousePoints[i].x, line.mousePoints[i].y);
-                colliderPoints.Add(temp);
+                colliderPoints.Add(new Vector2(line.mousePoints[i].x, line.mousePoints[i].y));
             }
             edgeCollider2D = myEdge.AddComponent<EdgeCollider2D>();
             edgeCollider2D.points = colliderPoints.ToArray();

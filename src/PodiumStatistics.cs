@@ -14,8 +14,7 @@ public class PodiumStatistics : MonoBehaviour
         {
             // Averages time and failure count with equal weight. For example 30 s and 4 failures
             // give 17.
-            float _temStats = (gameTime + failures)/2;
-            return _temStats;
+            return (gameTime + failures)/2;
         }
     }
 

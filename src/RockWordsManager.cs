@@ -197,11 +197,9 @@ public class RockWordsManager : EduUtils.Interface.MainGameScript
 		// the last jumps to the beach.
 		if(asked > toAsk)
 		{
-			Vector3 beachPosition = beach.position;
-			
 			tarzanAnim.Play("jumping_tarzan");
 
-			tarzanAnim.transform.DOJump(beachPosition, 2f, 1, .5f).SetEase(Ease.Linear).OnComplete(EndGame);
+			tarzanAnim.transform.DOJump(beach.position, 2f, 1, .5f).SetEase(Ease.Linear).OnComplete(EndGame);
 
 			return;
 		}

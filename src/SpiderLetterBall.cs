@@ -23,14 +23,12 @@ public class SpiderLetterBall : MonoBehaviour
     {
         gameObject.transform.position = new Vector3(spawnPosX, -4.535573f);
 
-        Vector3 vInLocSpace = new Vector3(0, 0, -180f);
-        tweenRotation = gameObject.transform.DOLocalRotate(vInLocSpace, duration / 2, RotateMode.Fast)
+        tweenRotation = gameObject.transform.DOLocalRotate(new Vector3(0, 0, -180f), duration / 2, RotateMode.Fast)
             .SetEase(Ease.Linear)
             .SetDelay(delay)
             .OnComplete(() =>
             {
-                Vector3 vInLocSpace2 = new Vector3(0, 0, 0);
-                tweenRotation = gameObject.transform.DOLocalRotate(vInLocSpace2, duration / 2, RotateMode.Fast)
+                tweenRotation = gameObject.transform.DOLocalRotate(Vector3.zero, duration / 2, RotateMode.Fast)
                 .SetEase(Ease.Linear);
             }
             );

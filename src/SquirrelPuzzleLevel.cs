@@ -135,9 +135,7 @@ public class SquirrelPuzzleLevel : MonoBehaviour {
             characters[i].CurrentChild.transform.position = characterPositionsList[i];
             characters[i].CurrentChild.transform.localRotation = Quaternion.identity;
 
-            Rigidbody2D r = characters[i].CurrentChild.GetComponent<Rigidbody2D>();
-
-            ResetCharcterRigidBody(r);
+            ResetCharcterRigidBody(characters[i].CurrentChild.GetComponent<Rigidbody2D>());
         }
     }
 

@@ -134,7 +134,7 @@ public class TarzanNameGame : MainGameScript {
 			if(this.canClick==false)
 				return;//click not allowed
 			
-			bool clickedTrue=(target==this.trueButton)?true:false;
+			bool clickedTrue=target==this.trueButton;
 			this.canClick=false;
 			// The answer is right when clicking True matches index < 8, such as index 3 with True
 			// or index 10 with False.

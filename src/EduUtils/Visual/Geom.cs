@@ -43,8 +43,7 @@ namespace EduUtils.Visual
 
 		public static Vector3 getMidPont(Vector3 p1, Vector3 p2)
 		{
-		Vector3 p=new Vector3((p1.x+p2.x)/2,(p1.y+p2.y)/2,(p1.z+p2.z)/2);
-			return p;
+			return new Vector3((p1.x+p2.x)/2,(p1.y+p2.y)/2,(p1.z+p2.z)/2);
 		}
 		
 	}
