@@ -177,12 +177,12 @@ public class AnimalsRecognitionGame : MainGameScript
         if (type == MouseEventType.CLICK && canClick)
         {
             // The clicked board position is compared with where the right animal was placed.
-            int bth = System.Array.IndexOf(AnimalsSequence, target);
+            int clickedPosition = System.Array.IndexOf(AnimalsSequence, target);
             canClick = false;
 
             sManager.Play(ClickFXClip);
 
-            if (bth == goodPosIndex)
+            if (clickedPosition == goodPosIndex)
             {
                 Debug.Log("Good!");
                 Asked++;

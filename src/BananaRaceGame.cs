@@ -113,16 +113,16 @@ public class BananaRaceGame : MainGameScript
 		// The clip at the word's index is played, so wordsSound must follow the word order.
 		sManager.Play(wordsSoundClip[boxWord.CurrentChildIndex]);
 
-		Randomizer r1 = new Randomizer(0, 13);
+		Randomizer flagRandom = new Randomizer(0, 13);
 		// Blocking the target word keeps the extra flags from repeating it; the first three flags
 		// are always the target.
-		r1.randomRule.addBlock(WordBoxRandom.randomRule.getLastBlock());
+		flagRandom.randomRule.addBlock(WordBoxRandom.randomRule.getLastBlock());
 		for (int i = 0; i < maxFlagsPerRound; i++)
 		{
 			if (i < 3)
 				InitIndexes.Add(WordBoxRandom.randomRule.getLastBlock());
 			else
-				InitIndexes.Add(r1.getRandom(false));
+				InitIndexes.Add(flagRandom.getRandom(false));
 		}
 
 		// The flags are shuffled so the target flags don't always rise first.
@@ -172,9 +172,9 @@ public class BananaRaceGame : MainGameScript
 	{
 		// Stops every tween, including those still rising, before the flags are destroyed.
 		DOTween.KillAll();
-		foreach (Transform f1 in SpawnedFlags)
+		foreach (Transform flag in SpawnedFlags)
 		{
-			Destroy(f1.gameObject);
+			Destroy(flag.gameObject);
 		}
 
 		// Missing every target flag costs a life.

@@ -31,7 +31,7 @@ public class BridgeWordsManager : MainGameScript {
 
 	List<GameObject> wordClickBad = new List<GameObject>();
 
-	GameObject oldtempBoardSet;
+	GameObject oldTempBoardSet;
 	GameObject newTempBoardSet;
 
 	Randomizer randomQuestionGroup;
@@ -104,7 +104,7 @@ public class BridgeWordsManager : MainGameScript {
 
 	void CreateBoardsSet(){
 
-		oldtempBoardSet = newTempBoardSet;
+		oldTempBoardSet = newTempBoardSet;
 
 		newTempBoardSet = CreateBoards();
 
@@ -271,9 +271,9 @@ public class BridgeWordsManager : MainGameScript {
 			newTempBoardSet.transform.DOMoveY(0F, 2F).SetEase(Ease.Linear);
 			// The old set slides down one screen while the new one moves in; 10.85 matches that
 			// screen height.
-			oldtempBoardSet.transform.DOMoveY(-10.85F, 2F).SetEase(Ease.Linear);
+			oldTempBoardSet.transform.DOMoveY(-10.85F, 2F).SetEase(Ease.Linear);
 			yield return new WaitForSeconds(2F);
-			Destroy(oldtempBoardSet.gameObject);
+			Destroy(oldTempBoardSet.gameObject);
 		}
 	}
 

@@ -99,17 +99,17 @@ public class CannonController : MonoBehaviour
     // Update is called once per frame
     void Update () 
     {
-        var worldToCannon = Camera.main.WorldToScreenPoint(transform.position);
-        var mouseAngle = ((Vector2)Input.mousePosition - (Vector2)worldToCannon);
-        var AngleCannon = Mathf.Atan2 (mouseAngle.y, mouseAngle.x) * Mathf.Rad2Deg;
+        var cannonOnScreen = Camera.main.WorldToScreenPoint(transform.position);
+        var mouseOffset = ((Vector2)Input.mousePosition - (Vector2)cannonOnScreen);
+        var cannonAngle = Mathf.Atan2 (mouseOffset.y, mouseOffset.x) * Mathf.Rad2Deg;
         // Power follows the bar, e.g. scale 0.5 with thrustIndex 2000 gives 1000, before the clamp
         // applied at launch.
         forceVelocity = barIndicator.localScale.y * thrustIndex; 
     
         // Outside the minBottom..maxTop degree range the cannon neither turns nor fires.
-        if(AngleCannon >= minBottom && AngleCannon <= maxTop)
+        if(cannonAngle >= minBottom && cannonAngle <= maxTop)
         {
-            transform.rotation = Quaternion.AngleAxis(AngleCannon, Vector3.forward);
+            transform.rotation = Quaternion.AngleAxis(cannonAngle, Vector3.forward);
             if (Input.GetMouseButtonDown (0) && canShoot) 
             {
                 LaunchNut ();

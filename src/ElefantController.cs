@@ -27,7 +27,7 @@ public class ElefantController : MainGameScript {
 
     private LevelIndexManager MyLevel;
 
-    private FadeScreen FSCreen;
+    private FadeScreen FScreen;
     private Vector3 numberPos;
 
     private SoundManager sManager;
@@ -48,16 +48,16 @@ public class ElefantController : MainGameScript {
         poolFXClip = sManager.addSound(poolFX, "SFX");
         circleFXClip = sManager.addSound(circleFX, "SFX");
         badFXClip = sManager.addSound(badFX, "SFX");
-        FSCreen = FadeScreen.CreateFadeScreen(FadeState.INVISIBLE, "foreground9");
+        FScreen = FadeScreen.CreateFadeScreen(FadeState.INVISIBLE, "foreground9");
         // When the fade-in ends on INVISIBLE, the next level is built behind the cleared screen.
-        FSCreen.FadeEvent += MakeFadeScreen;
+        FScreen.FadeEvent += FScreenEvent;
         // Offset used for the number badge when the elephant faces sprite 1, 0.7 to the left of
         // the badge's current spot.
         numberPos = new Vector3(elefantNumber.transform.parent.localPosition.x-0.7f, elefantNumber.transform.parent.localPosition.y);
         ShowLevel();
     }
 
-    private void MakeFadeScreen(FadeScreen target, FadeState state)
+    private void FScreenEvent(FadeScreen target, FadeState state)
     {
         if (state == FadeState.INVISIBLE)
         {
@@ -223,7 +223,7 @@ public class ElefantController : MainGameScript {
             this.die(1);
             return;
         }
-        FSCreen.FadeInOut(0.5f, 0.5f);
+        FScreen.FadeInOut(0.5f, 0.5f);
         Debug.Log("Good...Loading Next Level!");
     }
     private void PassedDone()

@@ -211,17 +211,17 @@ public class FazanManager : MainGameScript
 			}
 
 			canClick = false;
-			string[] name = target.name.Split ('_');
+			string[] nameParts = target.name.Split ('_');
 			// Word objects are named with a leading number: 1 is the good answer and 2 is the bad
 			// one.
-			if (System.Convert.ToInt32 (name [0]) == 2) 
+			if (System.Convert.ToInt32 (nameParts [0]) == 2) 
 			{
 				Debug.Log ("bad");
 				badClickWords.Add (target);
 				TakeLife ();
 			}
 
-			StartCoroutine (MoveHand (System.Convert.ToInt32 (name [0])));
+			StartCoroutine (MoveHand (System.Convert.ToInt32 (nameParts [0])));
 		}
 	}
 

@@ -65,7 +65,7 @@ public class HedgehodManager : MainGameScript
 		}
 	}
 
-	void GateHit(HedgehodProjectile arg0)
+	void GateHit(HedgehodProjectile target)
 	{
 		// The gate trigger can fire again while the fade runs; only the first hit plays the sound
 		// and starts the fade.
@@ -108,7 +108,7 @@ public class HedgehodManager : MainGameScript
 		}
 	}
 
-	void TakeLife(HedgehodProjectile arg0)
+	void TakeLife(HedgehodProjectile target)
 	{
 		sManager.Play(badFXClip);
 		if (life.decreaseLifes() <= 0)

@@ -134,14 +134,14 @@ public class PaintBallMain : MainGameScript
 		// Random.Range with ints excludes the top, so each round has one or two good boxes.
 		maxGoodWords = Random.Range(1,3);
 		
-		Randomizer rd = new Randomizer(Boxes);
+		Randomizer boxRandom = new Randomizer(Boxes);
 
 		List<int> goodBoxIndexes = new List<int>();
 		for (int i = 0; i < maxGoodWords; i++)
 		{
 			// Assuming getRandom(false) draws without repeats, the indexes are distinct, which
 			// CheckGame's count depends on.
-			goodBoxIndexes.Add(rd.getRandom(false));
+			goodBoxIndexes.Add(boxRandom.getRandom(false));
 		}
 		
 		for (int i = 0; i < Boxes.Length; i++)
@@ -152,16 +152,16 @@ public class PaintBallMain : MainGameScript
 			// Child 3 is the paint splash, hidden until a hit; child 4 becomes the spawned word
 			// after SetParent.
 			Boxes[i].transform.GetChild(3).gameObject.SetActive(false);
-			ObjectSequence o = Instantiate(Words, Boxes[i].transform.position, Quaternion.identity);
-			o.setCurrentChildIndex(goodBoxIndexes.Contains(i) ? 0 : 1);
-			o.transform.SetParent(Boxes[i]);
-			o.transform.localPosition = new Vector3(0,-0.1f,0);
+			ObjectSequence boxWords = Instantiate(Words, Boxes[i].transform.position, Quaternion.identity);
+			boxWords.setCurrentChildIndex(goodBoxIndexes.Contains(i) ? 0 : 1);
+			boxWords.transform.SetParent(Boxes[i]);
+			boxWords.transform.localPosition = new Vector3(0,-0.1f,0);
 			
-			ObjectSequence o1 = o.GetCurrentSavedComponent<ObjectSequence>();
+			ObjectSequence word = boxWords.GetCurrentSavedComponent<ObjectSequence>();
 			// Each box draws its own word from the good or bad pool.
-			o1.setCurrentChildIndex(goodBoxIndexes.Contains(i) ? goodRandom.getRandom(false):badRandom.getRandom(false));
+			word.setCurrentChildIndex(goodBoxIndexes.Contains(i) ? goodRandom.getRandom(false):badRandom.getRandom(false));
 
-			SpawnedWords.Add(o);
+			SpawnedWords.Add(boxWords);
 		}
 		
 		
@@ -180,16 +180,16 @@ public class PaintBallMain : MainGameScript
 		if(!canHit || BadShoots.Contains(eventTarget.transform))return;
 		canHit = false;
 
-		ObjectSequence w1 = eventTarget.transform.GetChild(4).GetComponent<ObjectSequence>();
+		ObjectSequence word = eventTarget.transform.GetChild(4).GetComponent<ObjectSequence>();
 		
-		ObjectSequence o = eventTarget.transform.GetChild(3).GetComponent<ObjectSequence>();
+		ObjectSequence splash = eventTarget.transform.GetChild(3).GetComponent<ObjectSequence>();
 		
-		o.gameObject.SetActive(true);
-		o.setCurrentChildIndex(other.GetComponent<ObjectSequence>().CurrentChildIndex);
+		splash.gameObject.SetActive(true);
+		splash.setCurrentChildIndex(other.GetComponent<ObjectSequence>().CurrentChildIndex);
 
 		// Names containing "good" mark words that fit, so hitting one is the mistake and costs a
 		// life.
-		if (w1.CurrentChild.name.Contains("good"))
+		if (word.CurrentChild.name.Contains("good"))
 		{
 			sManager.Play(badFXClip);
 			canHit = true;

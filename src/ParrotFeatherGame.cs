@@ -147,8 +147,8 @@ public class ParrotFeatherGame : MainGameScript
         if (this.answerSound.isPlaying) 
         {    answerSound.Stop (); }
         this.sManager.Play (this.questionsFXClip [answerIndex]);
-        SpriteRenderer[] sps2 = this.finalAnswerCadru.GetComponentsInChildren<SpriteRenderer> (true);
-        foreach (SpriteRenderer sp in sps2)
+        SpriteRenderer[] frameSprites = this.finalAnswerCadru.GetComponentsInChildren<SpriteRenderer> (true);
+        foreach (SpriteRenderer sp in frameSprites)
         {
             sp.DOColor (Color.white, 1.2f);
         }
@@ -196,8 +196,8 @@ public class ParrotFeatherGame : MainGameScript
 
             Debug.Log (q.answers [this.answer.CurrentChildIndex].CurrentChildIndex);
             t = q.transform.DOMoveX (-1.94f, 1f).SetEase (Ease.Linear);
-            SpriteRenderer[] sps2 = q.GetComponentsInChildren<SpriteRenderer> (true);
-            foreach (SpriteRenderer sp in sps2) 
+            SpriteRenderer[] parrotSprites = q.GetComponentsInChildren<SpriteRenderer> (true);
+            foreach (SpriteRenderer sp in parrotSprites) 
             {
                 sp.color = Color.white;
             }

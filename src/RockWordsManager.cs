@@ -281,9 +281,9 @@ public class RockWordsManager : EduUtils.Interface.MainGameScript
 	{
 		
 		string[] objWords;
-		string name = string.Empty;
-		int n       = 0;
-		int x       = 0;
+		string previousName = string.Empty;
+		int row     = 0;
+		int previousRow = 0;
 		int wordRow = 0;
 		
 		for(int i = 0; i < rockOnScreen.Count; i++)
@@ -294,13 +294,13 @@ public class RockWordsManager : EduUtils.Interface.MainGameScript
 			words.setCurrentChildIndex(wordRow);
 
 			objWords = words.CurrentChild.name.Split('_');
-			n = int.Parse(objWords[0]);
+			row = int.Parse(objWords[0]);
 
 			// On even rocks a word whose row number does not follow on, or that repeats, is hidden
 			// and its row index is reused.
 			if(i % 2 == 0)
 			{
-				if(x != n || name == words.CurrentChild.name)
+				if(previousRow != row || previousName == words.CurrentChild.name)
 				{
 					if(i != 0)
 					{
@@ -310,7 +310,7 @@ public class RockWordsManager : EduUtils.Interface.MainGameScript
 				}
 			}
 
-			x = n;
+			previousRow = row;
 
 			if(wordRow < 8)
 				wordRow++;
@@ -318,7 +318,7 @@ public class RockWordsManager : EduUtils.Interface.MainGameScript
 			if(words.CurrentChild != null)
 				words.CurrentChild.AddComponent<MouseEventSystem>().MouseEvent += doWordClick;
 
-			name = words.CurrentChild.name;
+			previousName = words.CurrentChild.name;
 		}
 	}
 }

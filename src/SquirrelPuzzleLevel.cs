@@ -72,7 +72,7 @@ public class SquirrelPuzzleLevel : MonoBehaviour {
 
         if (other.tag == "mud") {
 
-            GameObject o = Instantiate(mudSplash.gameObject, eventTarget.transform.position, Quaternion.identity);
+            GameObject splash = Instantiate(mudSplash.gameObject, eventTarget.transform.position, Quaternion.identity);
             eventTarget.gameObject.SetActive(false); //hide caracter
 
             if (eventTarget.tag == "rhino") {
@@ -99,7 +99,7 @@ public class SquirrelPuzzleLevel : MonoBehaviour {
             }
 
             // The splash copy is removed after 0.917 seconds.
-            Destroy(o, 0.917f);
+            Destroy(splash, 0.917f);
         }    
     }
 

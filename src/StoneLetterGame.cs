@@ -185,10 +185,10 @@ public class StoneLetterGame : MainGameScript
 		ObjectSequence [] ClosePodium = Podium.GetComponentsInChildren<ObjectSequence> ();
 		// Every podium sequence gets a random child index taken from the first one's children
 		// count.
-		Randomizer tvRandom = new Randomizer (ClosePodium[0].children, false);
+		Randomizer podiumRandom = new Randomizer (ClosePodium[0].children, false);
 		foreach (ObjectSequence item in ClosePodium) 
 		{
-			item.setCurrentChildIndex (tvRandom.getRandom(false));
+			item.setCurrentChildIndex (podiumRandom.getRandom(false));
 		}
 
 		Invoke ("EndGame", 2);
