@@ -63,8 +63,7 @@ public class BananaRaceGame : MainGameScript
 		tarzan.gameObject.AddComponent<ColliderEventSystem>().TriggerEntered += FlagWordEnter;
 
 		
-		// Draws the round's target word from indexes 0 to 13, unless the Randomizer bounds are
-		// inclusive.
+		// Draws the round's target word from indexes 0 to 13; the Randomizer bounds are inclusive.
 		WordBoxRandom = new Randomizer(0, 13);
 
 		PutQ();

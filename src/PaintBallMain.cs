@@ -139,8 +139,8 @@ public class PaintBallMain : MainGameScript
 		List<int> goodBoxIndexes = new List<int>();
 		for (int i = 0; i < maxGoodWords; i++)
 		{
-			// Assuming getRandom(false) draws without repeats, the indexes are distinct, which
-			// CheckGame's count depends on.
+			// getRandom(false) draws without repeats, so the indexes are distinct, which CheckGame's
+			// count depends on.
 			goodBoxIndexes.Add(boxRandom.getRandom(false));
 		}
 		
